@@ -168,7 +168,7 @@ namespace BBCeditor
                     // The name after the last backslash is cut at its last dot, so "notes.old.csv"
                     // gives "CSV" and a name with no dot gives an empty extension, which
                     // GetDropFileType maps to DROP_NONE.
-                    string ext = myFiles[0].Substring(myFiles[0].LastIndexOf("\\", StringComparison.CurrentCulture) + 1);
+                    string ext = myFiles[0].Substring(myFiles[0].LastIndexOf(Path.DirectorySeparatorChar.ToString(), StringComparison.CurrentCulture) + 1);
                     if (ext.Contains("."))
                     {
                         ext = ext.Substring(ext.LastIndexOf(".", StringComparison.CurrentCulture) + 1);
@@ -262,10 +262,10 @@ namespace BBCeditor
                             string table = "";
                             string csv = ReadFileContent(myFiles[0]);
                             string text;
-                            // Lines are split on CRLF with empty entries dropped, so blank lines
-                            // produce no table row; ReadFileContent always ends lines with the
-                            // system newline, which is CRLF on Windows.
-                            string[] line = csv.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+                            // Lines are split on the system newline, which ReadFileContent ends
+                            // every line with, and empty entries are dropped, so blank lines
+                            // produce no table row.
+                            string[] line = csv.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
                             string separator = _sett.CsvSeparator;
                             // An empty separator setting falls back to a tab, since an empty
                             // separator cannot split the line.
@@ -457,7 +457,7 @@ namespace BBCeditor
                 if (File.Exists(myFiles[0]))
                 {
 
-                    string ext = myFiles[0].Substring(myFiles[0].LastIndexOf("\\", StringComparison.CurrentCulture) + 1);
+                    string ext = myFiles[0].Substring(myFiles[0].LastIndexOf(Path.DirectorySeparatorChar.ToString(), StringComparison.CurrentCulture) + 1);
                     if (ext.Contains("."))
                     {
                         ext = ext.Substring(ext.LastIndexOf(".", StringComparison.CurrentCulture) + 1);
@@ -877,7 +877,7 @@ namespace BBCeditor
                     if (_overresult != 3)
                     {
                         _filename = saveFD.FileName;
-                        _path = _filename.Substring(0, _filename.LastIndexOf("\\", StringComparison.CurrentCulture) + 1);
+                        _path = _filename.Substring(0, _filename.LastIndexOf(Path.DirectorySeparatorChar.ToString(), StringComparison.CurrentCulture) + 1);
                         _ischanged = false;
                         RefreshTitle();
                         RecentMoveToTop(_filename);
@@ -903,7 +903,7 @@ namespace BBCeditor
 
                     WriteFileContent(codeTB.Text, saveFD.FileName, false);
                     _filename = saveFD.FileName;
-                    _path = _filename.Substring(0, _filename.LastIndexOf("\\", StringComparison.CurrentCulture) + 1);
+                    _path = _filename.Substring(0, _filename.LastIndexOf(Path.DirectorySeparatorChar.ToString(), StringComparison.CurrentCulture) + 1);
                     _ischanged = false;
                     RefreshTitle();
                     RecentMoveToTop(_filename);

@@ -96,7 +96,8 @@ namespace BBCeditor
         /// </summary>
         private void RefreshPreviewWB()
         {
-            if (previewWB.Document.Body != null)
+            // Mono's WebBrowser has no HTML engine on Linux, so Document can be null there.
+            if (previewWB.Document != null && previewWB.Document.Body != null)
             {
                 scr_pos = new Point(previewWB.Document.Body.ScrollLeft, previewWB.Document.Body.ScrollTop);
             }
@@ -133,7 +134,7 @@ namespace BBCeditor
             header = "<html>\r\n<head>\r\n";
             string cssfile = "";
             cssfile = _sett.VariableToImgPath("%APP_PATH%");
-            cssfile += "\\style.css";
+            cssfile += System.IO.Path.DirectorySeparatorChar + "style.css";
             // A stored stylesheet path overrides the default style.css next to the application;
             // both pass through VariableToImgPath so a path such as %APP_PATH% is expanded.
             if (!string.IsNullOrEmpty(_sett.LastUsedCss))

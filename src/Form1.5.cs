@@ -206,212 +206,212 @@ namespace BBCeditor
                 // Each icon falls back to its built-in resource when the theme folder has no file
                 // of that name. A theme can therefore supply only some of the icons, or none at
                 // all.
-                if (File.Exists(_tmpPath + "\\size.png"))
+                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "size.png"))
                 {
                     // Image.FromFile keeps the file open for as long as the image is alive. A
                     // theme icon that is in use cannot be overwritten or deleted while the editor
                     // runs.
-                    sizeTSDDB.Image = System.Drawing.Image.FromFile(_tmpPath + "\\size.png");
+                    sizeTSDDB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "size.png");
                 }
                 else
                 {
                     sizeTSDDB.Image = Resources.fam_size;
                 }
-                if (File.Exists(_tmpPath + "\\color.png"))
+                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "color.png"))
                 {
-                    colorTSDDB.Image = System.Drawing.Image.FromFile(_tmpPath + "\\color.png");
+                    colorTSDDB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "color.png");
                 }
                 else
                 {
                     colorTSDDB.Image = Resources.fam_color;
                 }
-                if (File.Exists(_tmpPath + "\\bold.png"))
+                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "bold.png"))
                 {
-                    boldTSB.Image = System.Drawing.Image.FromFile(_tmpPath + "\\bold.png");
+                    boldTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "bold.png");
                 }
                 else
                 {
                     boldTSB.Image = Resources.fam_bold;
                 }
-                if (File.Exists(_tmpPath + "\\italic.png"))
+                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "italic.png"))
                 {
-                    italicTSB.Image = System.Drawing.Image.FromFile(_tmpPath + "\\italic.png");
+                    italicTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "italic.png");
                 }
                 else
                 {
                     italicTSB.Image = Resources.fam_italic;
                 }
-                if (File.Exists(_tmpPath + "\\underline.png"))
+                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "underline.png"))
                 {
-                    underTSB.Image = System.Drawing.Image.FromFile(_tmpPath + "\\underline.png");
+                    underTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "underline.png");
                 }
                 else
                 {
                     underTSB.Image = Resources.fam_underline;
                 }
-                if (File.Exists(_tmpPath + "\\strike.png"))
+                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "strike.png"))
                 {
-                    strikeTSB.Image = System.Drawing.Image.FromFile(_tmpPath + "\\strike.png");
+                    strikeTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "strike.png");
                 }
                 else
                 {
                     strikeTSB.Image = Resources.fam_strike;
                 }
-                if (File.Exists(_tmpPath + "\\superscript.png"))
+                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "superscript.png"))
                 {
-                    supTSB.Image = System.Drawing.Image.FromFile(_tmpPath + "\\superscript.png");
+                    supTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "superscript.png");
                 }
                 else
                 {
                     supTSB.Image = Resources.fam_superscript;
                 }
-                if (File.Exists(_tmpPath + "\\subscript.png"))
+                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "subscript.png"))
                 {
-                    subTSB.Image = System.Drawing.Image.FromFile(_tmpPath + "\\subscript.png");
+                    subTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "subscript.png");
                 }
                 else
                 {
                     subTSB.Image = Resources.fam_subscript;
                 }
-                if (File.Exists(_tmpPath + "\\tt.png"))
+                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "tt.png"))
                 {
-                    ttTSB.Image = System.Drawing.Image.FromFile(_tmpPath + "\\tt.png");
+                    ttTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "tt.png");
                 }
                 else
                 {
                     ttTSB.Image = Resources.fam_tt;
                 }
-                if (File.Exists(_tmpPath + "\\align_left.png"))
+                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "align_left.png"))
                 {
-                    leftTSB.Image = System.Drawing.Image.FromFile(_tmpPath + "\\align_left.png");
+                    leftTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "align_left.png");
                 }
                 else
                 {
                     leftTSB.Image = Resources.fam_align_left;
                 }
-                if (File.Exists(_tmpPath + "\\align_center.png"))
+                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "align_center.png"))
                 {
-                    centerTSB.Image = System.Drawing.Image.FromFile(_tmpPath + "\\align_center.png");
+                    centerTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "align_center.png");
                 }
                 else
                 {
                     centerTSB.Image = Resources.fam_align_center;
                 }
-                if (File.Exists(_tmpPath + "\\align_right.png"))
+                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "align_right.png"))
                 {
-                    rightTSB.Image = System.Drawing.Image.FromFile(_tmpPath + "\\align_right.png");
+                    rightTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "align_right.png");
                 }
                 else
                 {
                     rightTSB.Image = Resources.fam_align_right;
                 }
-                if (File.Exists(_tmpPath + "\\horizontal.png"))
+                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "horizontal.png"))
                 {
-                    hrTSB.Image = System.Drawing.Image.FromFile(_tmpPath + "\\horizontal.png");
+                    hrTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "horizontal.png");
                 }
                 else
                 {
                     hrTSB.Image = Resources.fam_horizontal;
                 }
-                if (File.Exists(_tmpPath + "\\marquee.png"))
+                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "marquee.png"))
                 {
-                    moveTSB.Image = System.Drawing.Image.FromFile(_tmpPath + "\\marquee.png");
+                    moveTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "marquee.png");
                 }
                 else
                 {
                     moveTSB.Image = Resources.fam_marquee;
                 }
-                if (File.Exists(_tmpPath + "\\table_auto.png"))
+                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "table_auto.png"))
                 {
-                    autotableTSB.Image = System.Drawing.Image.FromFile(_tmpPath + "\\table_auto.png");
+                    autotableTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "table_auto.png");
                 }
                 else
                 {
                     autotableTSB.Image = Resources.fam_table_auto;
                 }
-                if (File.Exists(_tmpPath + "\\table.png"))
+                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "table.png"))
                 {
-                    tableTSB.Image = System.Drawing.Image.FromFile(_tmpPath + "\\table.png");
+                    tableTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "table.png");
                 }
                 else
                 {
                     tableTSB.Image = Resources.fam_table;
                 }
-                if (File.Exists(_tmpPath + "\\table_head.png"))
+                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "table_head.png"))
                 {
-                    headTSB.Image = System.Drawing.Image.FromFile(_tmpPath + "\\table_head.png");
+                    headTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "table_head.png");
                 }
                 else
                 {
                     headTSB.Image = Resources.fam_table_head;
                 }
-                if (File.Exists(_tmpPath + "\\table_row.png"))
+                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "table_row.png"))
                 {
-                    rowTSB.Image = System.Drawing.Image.FromFile(_tmpPath + "\\table_row.png");
+                    rowTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "table_row.png");
                 }
                 else
                 {
                     rowTSB.Image = Resources.fam_table_row;
                 }
-                if (File.Exists(_tmpPath + "\\table_col.png"))
+                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "table_col.png"))
                 {
-                    cellTSB.Image = System.Drawing.Image.FromFile(_tmpPath + "\\table_col.png");
+                    cellTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "table_col.png");
                 }
                 else
                 {
                     cellTSB.Image = Resources.fam_table_col;
                 }
-                if (File.Exists(_tmpPath + "\\list.png"))
+                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "list.png"))
                 {
-                    listTSB.Image = System.Drawing.Image.FromFile(_tmpPath + "\\list.png");
+                    listTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "list.png");
                 }
                 else
                 {
                     listTSB.Image = Resources.fam_list;
                 }
-                if (File.Exists(_tmpPath + "\\url.png"))
+                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "url.png"))
                 {
-                    urlTSB.Image = System.Drawing.Image.FromFile(_tmpPath + "\\url.png");
+                    urlTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "url.png");
                 }
                 else
                 {
                     urlTSB.Image = Resources.fam_url;
                 }
-                if (File.Exists(_tmpPath + "\\email.png"))
+                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "email.png"))
                 {
-                    emailTSB.Image = System.Drawing.Image.FromFile(_tmpPath + "\\email.png");
+                    emailTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "email.png");
                 }
                 else
                 {
                     emailTSB.Image = Resources.fam_email;
                 }
-                if (File.Exists(_tmpPath + "\\img.png"))
+                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "img.png"))
                 {
-                    imgTSB.Image = System.Drawing.Image.FromFile(_tmpPath + "\\img.png");
+                    imgTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "img.png");
                 }
                 else
                 {
                     imgTSB.Image = Resources.fam_img;
                 }
-                if (File.Exists(_tmpPath + "\\spoiler.png"))
+                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "spoiler.png"))
                 {
-                    spoilerTSB.Image = System.Drawing.Image.FromFile(_tmpPath + "\\spoiler.png");
+                    spoilerTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "spoiler.png");
                 }
                 else
                 {
                     spoilerTSB.Image = Resources.fam_spoiler;
                 }
-                if (File.Exists(_tmpPath + "\\code.png"))
+                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "code.png"))
                 {
-                    codeTSB.Image = System.Drawing.Image.FromFile(_tmpPath + "\\code.png");
+                    codeTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "code.png");
                 }
                 else
                 {
                     codeTSB.Image = Resources.fam_code;
                 }
-                if (File.Exists(_tmpPath + "\\quote.png"))
+                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "quote.png"))
                 {
-                    quoteTSB.Image = System.Drawing.Image.FromFile(_tmpPath + "\\quote.png");
+                    quoteTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "quote.png");
                 }
                 else
                 {
@@ -462,8 +462,8 @@ namespace BBCeditor
             // This keeps the executable's directory including its trailing backslash. For example,
             // C:\Apps\BBCeditor.exe gives C:\Apps\, and the next line turns that into
             // C:\Apps\dic\.
-            string wordsDictFolder = Application.ExecutablePath.Substring(0, (Application.ExecutablePath.LastIndexOf("\\", StringComparison.CurrentCulture) + 1));
-            wordsDictFolder += "dic\\";
+            string wordsDictFolder = Application.ExecutablePath.Substring(0, (Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar.ToString(), StringComparison.CurrentCulture) + 1));
+            wordsDictFolder += "dic" + Path.DirectorySeparatorChar;
             if (Directory.Exists(wordsDictFolder))
             {
                 wordsDict.DictionaryFolder = wordsDictFolder;
@@ -521,10 +521,17 @@ namespace BBCeditor
                     capslockTSStatLab.Enabled = false;
                 // This reports the Insert toggle state as Windows tracks it, which can differ from
                 // the text box's own overwrite behavior.
+                // Mono cannot read the Insert state and throws; the label then keeps its state.
+                try
+                {
                 if (Control.IsKeyLocked(Keys.Insert))
                     insertTSStatLab.Enabled = true;
                 else
                     insertTSStatLab.Enabled = false;
+                }
+                catch (NotSupportedException)
+                {
+                }
                 if (Control.IsKeyLocked(Keys.NumLock))
                     numlockTSStatLab.Enabled = true;
                 else
@@ -674,57 +681,57 @@ namespace BBCeditor
                 string _tmpPath = _sett.VariableToImgPath(_sett.ThemeCustomFolder);
                 // This uses the same per-icon fallback as the formatting toolbar: a missing theme
                 // file means the built-in resource is used.
-                if (File.Exists(_tmpPath + "\\preview_refresh.png"))
+                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "preview_refresh.png"))
                 {
-                    refreshTSB.Image = System.Drawing.Image.FromFile(_tmpPath + "\\preview_refresh.png");
+                    refreshTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "preview_refresh.png");
                 }
                 else
                 {
                     refreshTSB.Image = Resources.fam_preview_refresh;
                 }
-                if (File.Exists(_tmpPath + "\\new.png"))
+                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "new.png"))
                 {
-                    newTSB.Image = System.Drawing.Image.FromFile(_tmpPath + "\\new.png");
+                    newTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "new.png");
                 }
                 else
                 {
                     newTSB.Image = Resources.fam_new;
                 }
-                if (File.Exists(_tmpPath + "\\open.png"))
+                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "open.png"))
                 {
-                    openTSB.Image = System.Drawing.Image.FromFile(_tmpPath + "\\open.png");
+                    openTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "open.png");
                 }
                 else
                 {
                     openTSB.Image = Resources.fam_open;
                 }
-                if (File.Exists(_tmpPath + "\\save.png"))
+                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "save.png"))
                 {
-                    saveTSB.Image = System.Drawing.Image.FromFile(_tmpPath + "\\save.png");
+                    saveTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "save.png");
                 }
                 else
                 {
                     saveTSB.Image = Resources.fam_save;
                 }
-                if (File.Exists(_tmpPath + "\\saveas.png"))
+                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "saveas.png"))
                 {
-                    saveasTSB.Image = System.Drawing.Image.FromFile(_tmpPath + "\\saveas.png");
+                    saveasTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "saveas.png");
                 }
                 else
                 {
                     saveasTSB.Image = Resources.fam_saveas;
                 }
-                if (File.Exists(_tmpPath + "\\preview_back.png"))
+                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "preview_back.png"))
                 {
-                    backBtn.Image = System.Drawing.Image.FromFile(_tmpPath + "\\preview_back.png");
+                    backBtn.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "preview_back.png");
                 }
                 else
                 {
                     backBtn.Image = Resources.fam_preview_back;
                 }
-                if (File.Exists(_tmpPath + "\\spell.png"))
+                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "spell.png"))
                 {
-                    spellTSB.Image = System.Drawing.Image.FromFile(_tmpPath + "\\spell.png");
+                    spellTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "spell.png");
                 }
                 else
                 {

@@ -344,7 +344,7 @@ namespace BBCeditor
 			_filename = tmpname;
 			// Keeps the trailing backslash; a name without one gives an empty path, since
 			// LastIndexOf returns -1.
-			_path = _filename.Substring(0, _filename.LastIndexOf("\\", StringComparison.Ordinal) + 1);
+			_path = _filename.Substring(0, _filename.LastIndexOf(Path.DirectorySeparatorChar.ToString(), StringComparison.Ordinal) + 1);
 		}
 
 		/// <summary>
@@ -386,7 +386,7 @@ namespace BBCeditor
 			// The stylesheet is taken from the folder of the executable, not from the document
 			// folder.
 			var style = Application.ExecutablePath;
-			style = style.Substring(0, style.LastIndexOf("\\", StringComparison.Ordinal) + 1);
+			style = style.Substring(0, style.LastIndexOf(Path.DirectorySeparatorChar.ToString(), StringComparison.Ordinal) + 1);
 			style += "style.css";
 			saveFD.Title = "Export to MHT file..";
 			saveFD.Filter = "MHT files (*.mht)|*.mht";

@@ -374,7 +374,7 @@ namespace BBCeditor
             // Cuts the executable path after its last backslash, keeping the trailing separator.
             // The ini file is therefore always looked up in the program's own folder, whatever the
             // working directory is.
-            ini = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf("\\") + 1) + "config.ini";
+            ini = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar) + 1) + "config.ini";
             _inifile = new IniFile(ini);
 
             _fontname = "Courier New";
@@ -403,7 +403,7 @@ namespace BBCeditor
             _altopen = true;
             // Paths may carry the %APP_PATH% variable, which VariableToImgPath expands to the
             // program folder.
-            _lastcss = "%APP_PATH%\\style.css";
+            _lastcss = "%APP_PATH%" + Path.DirectorySeparatorChar + "style.css";
             _maxundo = 20;
             _extapps = new List<ExternalAppItem>();
         }
@@ -466,13 +466,13 @@ namespace BBCeditor
             _sugmax = _inifile.GetInt32("SpellCheck", "SugMaxCount", 25);
             string path;
             string dicfile;
-            path = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf("\\") + 1);
+            path = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
             dicfile = _inifile.GetString("SpellCheck", "Dictionary", "");
             // A dictionary name is taken only if the file exists in the dic folder next to the
             // executable. Otherwise _dicfile keeps its previous value, "" after construction, and
             // that value is what SaveSettings writes back.
             if (!String.IsNullOrEmpty(dicfile))
-                if (File.Exists(path + "dic\\" + dicfile))
+                if (File.Exists(path + "dic" + Path.DirectorySeparatorChar + dicfile))
                     _dicfile = dicfile;
 
             //Buttons
@@ -737,7 +737,7 @@ namespace BBCeditor
             _inifile.DeleteKey("General", "LastUsedCss");
             // The default stylesheet path is never stored. The comparison is case-insensitive, so
             // "%app_path%\STYLE.CSS" also counts as the default and its key is removed.
-            if ((!String.IsNullOrEmpty(_lastcss)) && (!_lastcss.ToUpper(CultureInfo.CurrentCulture).Equals("%APP_PATH%\\style.css".ToUpper(CultureInfo.CurrentCulture), StringComparison.CurrentCulture)))
+            if ((!String.IsNullOrEmpty(_lastcss)) && (!_lastcss.ToUpper(CultureInfo.CurrentCulture).Equals(("%APP_PATH%" + Path.DirectorySeparatorChar + "style.css").ToUpper(CultureInfo.CurrentCulture), StringComparison.CurrentCulture)))
             {
                 _inifile.WriteValue("General", "LastUsedCss", _lastcss);
             }
@@ -785,7 +785,7 @@ namespace BBCeditor
             // Unlike the constructor, this path has no trailing backslash, so stored paths read
             // "%APP_PATH%\img\x.png". With the program in C:\Tools, "C:\Tools\img\x.png" becomes
             // "%APP_PATH%\img\x.png". The match is case-sensitive.
-            apppath = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf("\\"));
+            apppath = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar));
             path = path.Replace(apppath, "%APP_PATH%");
             return path;
         }
@@ -796,7 +796,7 @@ namespace BBCeditor
             if (!String.IsNullOrEmpty(path))
             {
                 string apppath;
-                apppath = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf("\\"));
+                apppath = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar));
                 path = path.Replace("%APP_PATH%", apppath);
             }
             else

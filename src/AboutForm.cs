@@ -1,0 +1,9 @@
+using System.Windows.Forms;
+namespace BBCeditor
+{
+    // PLACEHOLDER
+    public class AboutForm : Form
+    {
+        
+    }
+}
