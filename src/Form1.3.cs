@@ -51,9 +51,8 @@ namespace BBCeditor
                 {
                     BBCnotifyIcon.Visible = false;
                 }
-                // This save runs on every resize while MinimizeToTray is on, not only when the
-                // window is minimized.
-                if (_sett.MinimizeSave && !string.IsNullOrEmpty(_filename))
+                // The document is saved only when the window is minimized.
+                if (FormWindowState.Minimized == WindowState && _sett.MinimizeSave && !string.IsNullOrEmpty(_filename))
                 {
                     WriteFileContent(codeTB.Text, _filename, false);
                     _ischanged = false;

@@ -760,11 +760,14 @@ namespace BBCeditor
             {
                 string txt = codeTB.Text;
                 int selstart = codeTB.SelectionStart;
+                // Detached meanwhile, as setting the text again would call this handler anew.
+                codeTB.TextChanged -= codeTB_TextChanged;
                 codeTB.Clear();
                 codeTB.Text = txt;
                 codeTB.Font = new System.Drawing.Font(_sett.FontName.ToString(), (float)_sett.FontSize);
                 codeTB.SelectionFont = new System.Drawing.Font(_sett.FontName.ToString(), (float)_sett.FontSize);
                 codeTB.SelectionStart = selstart;
+                codeTB.TextChanged += codeTB_TextChanged;
             }
             RefreshStatusBar();
         }

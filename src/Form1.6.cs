@@ -279,8 +279,7 @@ namespace BBCeditor
 				recentTSMI.DropDownItems.Clear();
 				var max = _recentfiles.Count;
 
-				// Only the first RecentMax entries are checked for missing files, yet every
-				// remaining entry is listed, since max is reset from Count below.
+				// Only the first RecentMax entries are checked for missing files and listed.
 				if (max > _sett.RecentMax)
 				{
 					max = _sett.RecentMax;
@@ -298,7 +297,10 @@ namespace BBCeditor
 					}
 				}
 
-				max = _recentfiles.Count;
+				if (max > _recentfiles.Count)
+				{
+					max = _recentfiles.Count;
+				}
 				for (var i = 0; i < max; i++)
 				{
 					var tsmi = new ToolStripMenuItem {Text = _recentfiles[i].ToString()};
@@ -388,6 +390,10 @@ namespace BBCeditor
 			var style = Application.ExecutablePath;
 			style = style.Substring(0, style.LastIndexOf(Path.DirectorySeparatorChar.ToString(), StringComparison.Ordinal) + 1);
 			style += "style.css";
+			// Save As shares saveFD, so its title, filter and extension are put back afterwards.
+			var title = saveFD.Title;
+			var filter = saveFD.Filter;
+			var ext = saveFD.DefaultExt;
 			saveFD.Title = "Export to MHT file..";
 			saveFD.Filter = "MHT files (*.mht)|*.mht";
 			saveFD.DefaultExt = "mht";
@@ -397,6 +403,9 @@ namespace BBCeditor
 				var ec = new ExportClass(_path, _sett, _custombtnslist);
 				ec.ExportToMht(codeTB.Text, style, saveFD.FileName);
 			}
+			saveFD.Title = title;
+			saveFD.Filter = filter;
+			saveFD.DefaultExt = ext;
 		}
 
 		private void findToolStripMenuItem_Click(object sender, EventArgs e)

@@ -430,8 +430,9 @@ namespace BBCeditor
             _lastcss = _inifile.GetString("General", "LastUsedCss", "");
             _useinline = Int32ToBoolean(_inifile.GetInt32("General", "InlineMode", 0));
             _useupper = Int32ToBoolean(_inifile.GetInt32("General", "UseUpperTags", 0));
-            _useundo = Int32ToBoolean(_inifile.GetInt32("General", "UseUndo", 0));
-            _maxundo = _inifile.GetInt32("General", "MaxUndo", 20);
+            // SaveSettings writes these two under [SpellCheck]; [General] stays the fallback for old files.
+            _useundo = Int32ToBoolean(_inifile.GetInt32("SpellCheck", "UseUndo", _inifile.GetInt32("General", "UseUndo", 0)));
+            _maxundo = _inifile.GetInt32("SpellCheck", "MaxUndo", _inifile.GetInt32("General", "MaxUndo", 20));
             _minescape = Int32ToBoolean(_inifile.GetInt32("General", "MinimizeOnEscape", 0));
             _mintray = Int32ToBoolean(_inifile.GetInt32("General", "MinimizeToTray", 0));
             _minsave = Int32ToBoolean(_inifile.GetInt32("General", "MinimizeSave", 0));
@@ -651,16 +652,12 @@ namespace BBCeditor
 
             //General here for backcompatibility, but should be SpellCheck
             _inifile.DeleteKey("General", "UseUndo");
-            if (_useundo)
-            {
-                _inifile.WriteValue("SpellCheck", "UseUndo", BooleanToInt32(_useundo));
-            }
-            // A non-positive undo limit is stored as 20. When the limit equals 20, nothing is
-            // written here.
+            _inifile.WriteValue("SpellCheck", "UseUndo", BooleanToInt32(_useundo));
+            // A non-positive undo limit is stored as 20.
             if (_maxundo <= 0)
             {
                 _inifile.WriteValue("SpellCheck", "MaxUndo", 20);
-            } else if (_maxundo != 20) {
+            } else {
                 _inifile.WriteValue("SpellCheck", "MaxUndo", _maxundo);
             }
 

@@ -126,8 +126,8 @@ namespace BBCeditor
                             _rows.Add(row);
                             colcount = row.colcount;
                             // Replacing the row text with "$" stops the loop from finding the same
-                            // row again; identical rows are replaced together and counted once.
-                            _outtxt = _outtxt.Replace(rowstr, "$");
+                            // row again; only this occurrence is replaced, so identical rows each count.
+                            _outtxt = _outtxt.Remove(b, rowstr.Length).Insert(b, "$");
                         }
                         else break;
                     }

@@ -43,9 +43,8 @@ namespace BBCeditor
 			if (_undolist != null)
 			{
 				_redolist = new List<string>();
-				// Duplicates are skipped only once two entries exist, so the second snapshot is
-				// added even if equal to the first.
-				if (_undolist.Count > 1)
+				// A snapshot equal to the last one is skipped.
+				if (_undolist.Count > 0)
 				{
 					if (!action.Equals(_undolist[_undolist.Count - 1]))
 					{

@@ -78,15 +78,16 @@ namespace BBCeditor.Tests
         }
 
         /// <summary>
-        /// Runs the action on the first open form of type T as soon as it shows (for modal
-        /// dialogs, whose ShowDialog blocks the test).
+        /// Runs the action on the first open form of type T (not the editor; matching, if given)
+        /// as soon as it shows (for modal dialogs, whose ShowDialog blocks the test). Mono's file
+        /// dialogs are forms of their own, titled as the dialog.
         /// </summary>
-        public static void WhenShown<T>(Action<T> action) where T : Form
+        public static void WhenShown<T>(Action<T> action, Func<T, bool> match = null) where T : Form
         {
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += delegate
             {
-                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && !(f is Form1) && (match == null || match(f)));
                 if (dialog == null) return;
                 timer.Stop();
                 timer.Dispose();
