@@ -651,10 +651,8 @@ namespace BBCeditor
                         if (_sett.UseInline)
                         {
                             findstring = "[*]";
-                            // Places the caret on the last character of the first "[*]", that is,
-                            // just before its closing bracket. If the code has no "[*]", IndexOf
-                            // returns -1 and the offset becomes 1.
-                            insertpos = lform.BBCode.IndexOf(findstring) + findstring.Length - 1;
+                            // Places the caret just after the first "[*]", ready for the first item.
+                            insertpos = lform.BBCode.IndexOf(findstring) + findstring.Length;
                             codeTB.SelectionStart = cursorpos + insertpos;
                         }
                         else
@@ -690,10 +688,9 @@ namespace BBCeditor
                         {
                             findstring = "[td]";
                         }
-                        // The offset lands two characters before the end of the first [th], or of
-                        // the first [td] when there is no header, so the caret sits before "h]" or
-                        // "d]".
-                        insertpos = tblform.BBCode.IndexOf(findstring) + findstring.Length - 2;
+                        // The caret lands just after the first [th], or the first [td] when there
+                        // is no header, ready for the first cell.
+                        insertpos = tblform.BBCode.IndexOf(findstring) + findstring.Length;
                         
                         codeTB.SelectionStart = cursorpos + insertpos;
                     }

@@ -731,6 +731,9 @@ namespace BBCeditor
         /// </summary>
         private void codeTB_TextChanged(object sender, EventArgs e)
         {
+            // Mono keeps the old selection length when Text is set, so the handlers' later
+            // SelectionStart would select the text after the caret.
+            codeTB.SelectionLength = 0;
             if (_sett.UseUndo)
             {
                 if (urc.IsUndo || urc.IsRedo)
