@@ -66,11 +66,10 @@ namespace BBCeditor
 
 		public void Undo()
 		{
-			if (_undolist.Count >= 1)
+			// The last snapshot is the current text: it moves to redo, and GetText returns the one
+			// before it; the first snapshot stays as the base.
+			if (_undolist.Count >= 2)
 			{
-				// GetText returns the snapshot just moved; it stays unchanged when the list is
-				// empty.
-				_tmptext = _undolist[_undolist.Count - 1];
 				_redolist.Add(_undolist[_undolist.Count - 1]);
 				_undolist.RemoveAt(_undolist.Count - 1);
 
@@ -78,6 +77,10 @@ namespace BBCeditor
 				{
 					_redolist.RemoveAt(0);
 				}
+			}
+			if (_undolist.Count >= 1)
+			{
+				_tmptext = _undolist[_undolist.Count - 1];
 			}
 		}
 
@@ -93,6 +96,11 @@ namespace BBCeditor
 				{
 					_undolist.RemoveAt(0);
 				}
+			}
+			else if (_undolist.Count >= 1)
+			{
+				// Nothing to redo: GetText stays the current text.
+				_tmptext = _undolist[_undolist.Count - 1];
 			}
 		}
 

@@ -26,7 +26,6 @@ namespace NetSpell.SpellChecker
             if (previewFont != null) contextRTB.Font = previewFont;
             contextRTB.Text = text;
             contextRTB.Select(index, word.Length);
-            contextRTB.SelectionColor = Color.Red;
             contextRTB.ScrollToCaret();
             suggestionsLB.Items.AddRange(suggestions);
             replacementTB.Text = suggestions.Length > 0 ? suggestions[0] : word;

@@ -131,6 +131,7 @@ namespace BBCeditor.Tests
             {
                 SaveFileDialog saveFD = (SaveFileDialog)Harness.Get(form, "saveFD");
                 string title = saveFD.Title, filter = saveFD.Filter, ext = saveFD.DefaultExt;
+                saveFD.InitialDirectory = Path.GetTempPath();
                 Harness.WhenShown<Form>(d => { d.DialogResult = DialogResult.Cancel; d.Close(); }, d => d.Text == "Export to MHT file..");
                 Harness.Call(form, "exportMHTTSMI_Click", form, EventArgs.Empty);
                 Assert.Equal(title, saveFD.Title);

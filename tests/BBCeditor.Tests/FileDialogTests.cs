@@ -118,21 +118,21 @@ namespace BBCeditor.Tests
             {
                 FileDialog openfd = (FileDialog)Harness.Get(form, "openFD");
                 openfd.InitialDirectory = Path.GetTempPath();
-                WhenFormShown(f => f.GetType().Name == "DialogForm", f => Choose(openfd, a));
+                Harness.WhenShown<Form>(f => Choose(openfd, a), f => f.GetType().Name == "DialogForm");
                 Harness.Click(form, "openTSB");
                 Assert.Equal("[b]one[/b]\ntwo\n".Replace("\n", Environment.NewLine), form.codeTB.Text);
                 Assert.Equal(a, Harness.Get(form, "_filename"));
 
                 Harness.Sett().UseAltOpenDlg = true;
                 string html = null;
-                WhenFormShown(f => f.Controls.OfType<MyOpenFileDialogControl>().Any(), f =>
+                Harness.WhenShown<Form>(f =>
                 {
                     f.Controls.OfType<TextBox>().Single().Text = dir;
                     ((Button)f.AcceptButton).PerformClick();
                     f.Controls.OfType<ListBox>().Single().SelectedItem = "b.bbc";
                     html = f.Controls.OfType<MyOpenFileDialogControl>().Single().PreviewHtml;
                     ((Button)f.AcceptButton).PerformClick();
-                });
+                }, f => f.Controls.OfType<MyOpenFileDialogControl>().Any());
                 Harness.Click(form, "openTSB");
                 ParserStarter ps = new ParserStarter();
                 ps.StartProcedure(File.ReadAllText(b), Harness.Sett(), dir + Path.DirectorySeparatorChar, (List<CustomButton>)Harness.Get(form, "_custombtnslist"));
@@ -180,13 +180,13 @@ namespace BBCeditor.Tests
             FileDialog savefd = (FileDialog)Harness.Get(form, "saveFD");
             savefd.InitialDirectory = Path.GetTempPath();
             Harness.WhenShown<OverwriteForm>(d => ((Button)Harness.Get(d, choice)).PerformClick());
-            WhenFormShown(f => f.GetType().Name == "DialogForm", f =>
+            Harness.WhenShown<Form>(f =>
             {
                 foreach (string name in names)
                 {
                     Choose(savefd, name);
                 }
-            });
+            }, f => f.GetType().Name == "DialogForm");
             Harness.Click(form, "saveasTSB");
         }
 
@@ -200,21 +200,6 @@ namespace BBCeditor.Tests
         {
             ((ComboBox)Harness.Get(dialog, "fileNameComboBox")).Text = path;
             ((Button)Harness.Get(dialog, "openSaveButton")).PerformClick();
-        }
-
-        /// <summary>As Harness.WhenShown, for a form picked by a test (Mono's dialogs are internal).</summary>
-        private static void WhenFormShown(Func<Form, bool> match, Action<Form> action)
-        {
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += delegate
-            {
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && match(f));
-                if (dialog == null) return;
-                timer.Stop();
-                timer.Dispose();
-                action(dialog);
-            };
-            timer.Start();
         }
     }
 }
