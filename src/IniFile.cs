@@ -96,7 +96,7 @@ namespace BBCeditor
 
         private void WriteLines(List<string> lines)
         {
-            File.WriteAllLines(_path, lines.ToArray(), Encoding.UTF8);
+            File.WriteAllLines(_path, lines.ToArray(), new UTF8Encoding(false));
         }
 
         private static bool IsSection(string line)
