@@ -164,7 +164,7 @@ namespace BBCeditor
                 if (File.Exists(myFiles[0]))
                 {
 
-                    // The name after the last backslash is cut at its last dot, so "notes.old.csv"
+                    // The name after the last path separator is cut at its last dot, so "notes.old.csv"
                     // gives "CSV" and a name with no dot gives an empty extension, which
                     // GetDropFileType maps to DROP_NONE.
                     string ext = myFiles[0].Substring(myFiles[0].LastIndexOf(Path.DirectorySeparatorChar.ToString(), StringComparison.CurrentCulture) + 1);

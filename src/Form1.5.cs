@@ -459,7 +459,7 @@ namespace BBCeditor
             scSpelling.IgnoreAllCapsWords = _sett.IgnoreUpperCase;
             scSpelling.IgnoreHtml = _sett.IgnoreHtml;
             scSpelling.MaxSuggestions = _sett.SuggestionsMax;
-            // This keeps the executable's directory including its trailing backslash. For example,
+            // This keeps the executable's directory including its trailing separator. For example,
             // C:\Apps\BBCeditor.exe gives C:\Apps\, and the next line turns that into
             // C:\Apps\dic\.
             string wordsDictFolder = Application.ExecutablePath.Substring(0, (Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar.ToString(), StringComparison.CurrentCulture) + 1));

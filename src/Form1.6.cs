@@ -344,7 +344,7 @@ namespace BBCeditor
 		private void SetFilenamePath(string tmpname)
 		{
 			_filename = tmpname;
-			// Keeps the trailing backslash; a name without one gives an empty path, since
+			// Keeps the trailing separator; a name without one gives an empty path, since
 			// LastIndexOf returns -1.
 			_path = _filename.Substring(0, _filename.LastIndexOf(Path.DirectorySeparatorChar.ToString(), StringComparison.Ordinal) + 1);
 		}

@@ -371,7 +371,7 @@ namespace BBCeditor
         public Settings()
         {
             String ini;
-            // Cuts the executable path after its last backslash, keeping the trailing separator.
+            // Cuts the executable path after its last path separator, keeping the trailing separator.
             // The ini file is therefore always looked up in the program's own folder, whatever the
             // working directory is.
             ini = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar) + 1) + "config.ini";
@@ -779,7 +779,7 @@ namespace BBCeditor
         public string ImgPathToVariable(string path)
         {
             string apppath;
-            // Unlike the constructor, this path has no trailing backslash, so stored paths read
+            // Unlike the constructor, this path has no trailing separator, so stored paths read
             // "%APP_PATH%\img\x.png". With the program in C:\Tools, "C:\Tools\img\x.png" becomes
             // "%APP_PATH%\img\x.png". The match is case-sensitive.
             apppath = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar));
