@@ -51,8 +51,8 @@ namespace BBCeditor
                 {
                     BBCnotifyIcon.Visible = false;
                 }
-                // The document is saved only when the window is minimized.
-                if (FormWindowState.Minimized == WindowState && _sett.MinimizeSave && !string.IsNullOrEmpty(_filename))
+                // The document is saved only when the window is minimized with unsaved changes.
+                if (FormWindowState.Minimized == WindowState && _sett.MinimizeSave && _ischanged && !string.IsNullOrEmpty(_filename))
                 {
                     WriteFileContent(codeTB.Text, _filename, false);
                     _ischanged = false;
@@ -504,7 +504,7 @@ namespace BBCeditor
                 result = st_txt + sel + en_txt;
                 // The selection is removed first and the wrapped text is then inserted at the same
                 // start position, so with no selection the tags are simply inserted at the caret.
-                codeTB.Text = codeTB.Text.Remove(st, codeTB.SelectionLength);
+                codeTB.Text = codeTB.Text.Remove(st, codeTB.SelectedText.Length);
                 codeTB.Text = codeTB.Text.Insert(st, result);
                 // In inline mode the caret is placed just after the opening tag plus any selected
                 // text, ready for typing inside the tags; otherwise it goes after the closing tag.
@@ -537,7 +537,7 @@ namespace BBCeditor
             {
                 sel = codeTB.SelectedText;
                 result = st_txt + sel + en_txt;
-                codeTB.Text = codeTB.Text.Remove(st, codeTB.SelectionLength);
+                codeTB.Text = codeTB.Text.Remove(st, codeTB.SelectedText.Length);
                 codeTB.Text = codeTB.Text.Insert(st, sel);
                 if (_sett.UseInline)
                 {
@@ -1045,7 +1045,7 @@ namespace BBCeditor
             if (codeTB.SelectionLength > 0)
             {
                 clip = Clipboard.GetText(TextDataFormat.Text);
-                codeTB.Text = codeTB.Text.Remove(startpos, codeTB.SelectionLength);
+                codeTB.Text = codeTB.Text.Remove(startpos, codeTB.SelectedText.Length);
                 codeTB.Text = codeTB.Text.Insert(startpos, clip);
                 codeTB.SelectionStart = startpos + clip.Length;
             }
@@ -1063,7 +1063,7 @@ namespace BBCeditor
             if (codeTB.SelectionLength > 0)
             {
                 Clipboard.SetText(codeTB.SelectedText, TextDataFormat.Text);
-                codeTB.Text = codeTB.Text.Remove(startpos, codeTB.SelectionLength);
+                codeTB.Text = codeTB.Text.Remove(startpos, codeTB.SelectedText.Length);
                 codeTB.SelectionStart = startpos;
             }
         }
@@ -1085,7 +1085,7 @@ namespace BBCeditor
                 clip = Clipboard.GetText(TextDataFormat.Text);
                 // Clipboard text is converted by GetPlainText before it is inserted.
                 clip = GetPlainText(clip);
-                codeTB.Text = codeTB.Text.Remove(startpos, codeTB.SelectionLength);
+                codeTB.Text = codeTB.Text.Remove(startpos, codeTB.SelectedText.Length);
                 codeTB.Text = codeTB.Text.Insert(startpos, clip);
                 codeTB.SelectionStart = startpos + clip.Length;
             }

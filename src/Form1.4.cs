@@ -40,7 +40,7 @@ namespace BBCeditor
                 txt = tag + txt + ctags;
                 // Remove comes before Insert at the same position, so the new text takes the
                 // selection's place; pos is read first because setting Text resets the selection.
-                codeTB.Text = codeTB.Text.Remove(pos, codeTB.SelectionLength);
+                codeTB.Text = codeTB.Text.Remove(pos, codeTB.SelectedText.Length);
                 codeTB.Text = codeTB.Text.Insert(pos, txt);
                 codeTB.SelectionStart = pos + txt.Length; 
             }
@@ -70,7 +70,7 @@ namespace BBCeditor
                 txt = Clipboard.GetText(TextDataFormat.Text);
                 txt = GetPlainText(txt);
                 txt = tag + txt + ctags;
-                codeTB.Text = codeTB.Text.Remove(pos, codeTB.SelectionLength);
+                codeTB.Text = codeTB.Text.Remove(pos, codeTB.SelectedText.Length);
                 codeTB.Text = codeTB.Text.Insert(pos, txt);
                 codeTB.SelectionStart = pos + txt.Length;
             }
@@ -86,7 +86,7 @@ namespace BBCeditor
 
         private void selectAllToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            codeTB.SelectAll();
+            codeTB.Select(0, codeTB.TextLength);
         }
 
         /// <summary>
@@ -179,7 +179,7 @@ namespace BBCeditor
                     txt += "[*]" + lines[i] + "\n";
                 }
                 txt += ctags;
-                codeTB.Text = codeTB.Text.Remove(pos, codeTB.SelectionLength);
+                codeTB.Text = codeTB.Text.Remove(pos, codeTB.SelectedText.Length);
                 codeTB.Text = codeTB.Text.Insert(pos, txt);
                 codeTB.SelectionStart = pos + txt.Length;
             }
@@ -225,7 +225,7 @@ namespace BBCeditor
                     txt += "[*]" + lines[i] + "\n";
                 }
                 txt += ctags;
-                codeTB.Text = codeTB.Text.Remove(pos, codeTB.SelectionLength);
+                codeTB.Text = codeTB.Text.Remove(pos, codeTB.SelectedText.Length);
                 codeTB.Text = codeTB.Text.Insert(pos, txt);
                 codeTB.SelectionStart = pos + txt.Length;
             }
@@ -259,7 +259,7 @@ namespace BBCeditor
             {
                 txt = codeTB.SelectedText;
                 txt = GetPlainText(txt);
-                codeTB.Text = codeTB.Text.Remove(pos, codeTB.SelectionLength);
+                codeTB.Text = codeTB.Text.Remove(pos, codeTB.SelectedText.Length);
                 codeTB.Text = codeTB.Text.Insert(pos, txt);
                 codeTB.SelectionStart = pos + txt.Length; 
             }
@@ -281,7 +281,7 @@ namespace BBCeditor
             {
                 txt = codeTB.SelectedText;
                 txt = tag + "\n" + txt + "\n" + ctags;
-                codeTB.Text = codeTB.Text.Remove(pos, codeTB.SelectionLength);
+                codeTB.Text = codeTB.Text.Remove(pos, codeTB.SelectedText.Length);
                 codeTB.Text = codeTB.Text.Insert(pos, txt);
                 codeTB.SelectionStart = pos + txt.Length; 
             }
@@ -311,7 +311,7 @@ namespace BBCeditor
                     txt += "[*]" + lines[i] + "\n";
                 }
                 txt += ctags;
-                codeTB.Text = codeTB.Text.Remove(pos, codeTB.SelectionLength);
+                codeTB.Text = codeTB.Text.Remove(pos, codeTB.SelectedText.Length);
                 codeTB.Text = codeTB.Text.Insert(pos, txt);
                 codeTB.SelectionStart = pos + txt.Length;
             }
@@ -781,6 +781,8 @@ namespace BBCeditor
         /// </summary>
         private void settingsToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            // The chosen style is written first, so that the dialog, which reads config.ini, keeps it.
+            _sett.SaveLastCss();
             SettingsForm sf = new SettingsForm();
             if (_sett.RecentUse && _recentfiles != null)
             {

@@ -143,7 +143,7 @@ namespace BBCeditor
 			{
 				tag = tag.Replace("(.*?)", codeTB.SelectedText).Replace("(\\d*?)", codeTB.SelectedText);
 				// Reassigning Text resets the caret, which is not restored in this branch.
-				codeTB.Text = codeTB.Text.Remove(start, codeTB.SelectionLength).Insert(start, tag);
+				codeTB.Text = codeTB.Text.Remove(start, codeTB.SelectedText.Length).Insert(start, tag);
 			}
 			else
 			{
@@ -151,7 +151,7 @@ namespace BBCeditor
 				// leaving the selection intact.
 				if (codeTB.SelectionLength > 0)
 				{
-					start = start + codeTB.SelectionLength;
+					start = start + codeTB.SelectedText.Length;
 				}
 				codeTB.Text = codeTB.Text.Insert(start, tag);
 				codeTB.SelectionStart = start + tag.Length;

@@ -48,8 +48,8 @@ namespace BBCeditor
             if (settings.MatchSimpleUrl)
             {
                 // A bare address becomes a [url] tag; one right after "]" or "=" already stands
-                // in a tag.
-                text = Regex.Replace(text, @"(?<![\]=\w/.])((?:https?|ftp)://|www\.)[^\s\[\]<>""]+", "[url]$0[/url]", RegexOptions.IgnoreCase);
+                // in a tag. The text is escaped by now, so the address ends before &quot; &lt; &gt;.
+                text = Regex.Replace(text, @"(?<![\]=\w/.])((?:https?|ftp)://|www\.)(?:(?!&(?:quot|lt|gt);)[^\s\[\]])+", "[url]$0[/url]", RegexOptions.IgnoreCase);
             }
 
             #region custom buttons

@@ -53,14 +53,17 @@ namespace BBCeditor.Tests
         }
 
         /// <summary>
-        /// A resize that is not a minimize leaves the file alone (minimizing needs a window
-        /// manager, which Xvfb has not).
+        /// A resize that is not a minimize leaves the file alone; minimizing to the tray saves it
+        /// once, and nothing more is written while it stays there (minimizing needs a window
+        /// manager, which bare Xvfb has not: openbox is started for it).
         /// </summary>
         [Fact]
-        public void MinimizeSaveDoesNotSaveOnOtherResizes()
+        public void MinimizeSaveSavesOnceOnMinimizeOnly()
         {
             string file = Path.GetTempFileName();
             File.WriteAllText(file, "old");
+            System.Diagnostics.Process wm = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("openbox") { UseShellExecute = false, RedirectStandardError = true });
+            Harness.Pump(1000);
             Form1 form = Harness.OpenEditor(ini =>
             {
                 ini.WriteValue("General", "MinimizeToTray", 1);
@@ -73,10 +76,17 @@ namespace BBCeditor.Tests
                 form.Width += 20;
                 Harness.Pump();
                 Assert.Equal("old", File.ReadAllText(file));
+                form.WindowState = FormWindowState.Minimized;
+                for (int i = 0; i < 50 && form.Visible; i++) Harness.Pump(100);
+                Assert.Equal("new", File.ReadAllText(file));
+                File.WriteAllText(file, "kept");
+                Harness.Pump(500);
+                Assert.Equal("kept", File.ReadAllText(file));
             }
             finally
             {
                 Harness.Close(form);
+                wm.Kill();
                 File.Delete(file);
             }
         }

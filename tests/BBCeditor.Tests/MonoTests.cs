@@ -63,6 +63,63 @@ namespace BBCeditor.Tests
             }
         }
 
+        /// <summary>
+        /// Mono's SelectionLength counts one more per line break than the selected text: the tag
+        /// button, Format as list and a regexp custom button put the tags around exactly the
+        /// selected lines and keep the text after them.
+        /// </summary>
+        [Fact]
+        public void TagsWrapExactlyAMultiLineSelection()
+        {
+            Form1 form = Harness.OpenEditor(ini =>
+            {
+                ini.WriteValue("Buttons", "BtnCount", 1);
+                ini.WriteValue("Buttons", "1_IsSingle", 0);
+                ini.WriteValue("Buttons", "1_IsRegexp", 1);
+                ini.WriteValue("Buttons", "1_CodeBB", @"\[red](.*?)\[/red]");
+            });
+            try
+            {
+                form.codeTB.Text = "para one\npara two\nend";
+                form.codeTB.Select(0, 17);
+                Harness.Click(form, "quoteTSB");
+                Assert.Equal("[quote]para one\npara two[/quote]\nend", form.codeTB.Text);
+                form.codeTB.Text = "a\nb\nc";
+                form.codeTB.Select(0, 3);
+                ((ToolStrip)Harness.Get(form, "toolStrip1")).Items["custombtn_1"].PerformClick();
+                Assert.Equal("[red]a\nb[/red]\nc", form.codeTB.Text);
+                form.codeTB.Text = "a\nb";
+                form.codeTB.Select(0, 3);
+                Harness.Click(form, "makelistTSMI");
+                Assert.Equal("[list]\n[*]a\n[*]b\n[/list]", form.codeTB.Text);
+            }
+            finally
+            {
+                Harness.Close(form);
+            }
+        }
+
+        /// <summary>
+        /// Edit > Select all with the caret on the empty last line, where Mono's SelectAll does
+        /// nothing.
+        /// </summary>
+        [Fact]
+        public void SelectAllFromTheEmptyLastLine()
+        {
+            Form1 form = Harness.OpenEditor();
+            try
+            {
+                form.codeTB.Text = "a\nb\n";
+                form.codeTB.SelectionStart = form.codeTB.TextLength;
+                Harness.Click(form, "selectAllToolStripMenuItem");
+                Assert.Equal("a\nb\n", form.codeTB.SelectedText);
+            }
+            finally
+            {
+                Harness.Close(form);
+            }
+        }
+
         [Fact]
         public void DroppedCsvBecomesOneRowPerLine()
         {

@@ -66,13 +66,14 @@ namespace BBCeditor.Tests
         public void UpperCaseTagsAndSimpleUrlsFollowTheirSettings()
         {
             Assert.Equal("[B]x[/B] see http://a.example/", Render("[B]x[/B] see http://a.example/"));
-            string html = Render("[B]x[/B] see http://a.example/ and www.b.example [url]http://c.example/[/url]", ini =>
+            string html = Render("[B]x[/B] see http://a.example/ and www.b.example [url]http://c.example/[/url] \"http://q.example/x\" <www.r.example>", ini =>
             {
                 ini.WriteValue("General", "UseUpperTags", 1);
                 ini.WriteValue("General", "MatchSimpleUrl", 1);
             });
             Assert.Equal("<b>x</b> see <a href=\"http://a.example/\">http://a.example/</a> and "
-                + "<a href=\"http://www.b.example\">www.b.example</a> <a href=\"http://c.example/\">http://c.example/</a>", html);
+                + "<a href=\"http://www.b.example\">www.b.example</a> <a href=\"http://c.example/\">http://c.example/</a> "
+                + "&quot;<a href=\"http://q.example/x\">http://q.example/x</a>&quot; &lt;<a href=\"http://www.r.example\">www.r.example</a>&gt;", html);
         }
 
         [Fact]

@@ -94,11 +94,11 @@ namespace BBCeditor.Tests
 
         /// <summary>
         /// Tools > Choose style with no LastUsedCss in config.ini shows the default style.css;
-        /// picking second.css from the program folder stores it with %APP_PATH%, and closing the
-        /// editor writes it to config.ini.
+        /// picking second.css from the program folder stores it with %APP_PATH%, it stays in use
+        /// after Settings OK, and closing the editor writes it to config.ini.
         /// </summary>
         [Fact]
-        public void ChooseStyleStoresLastUsedCssOnExit()
+        public void ChooseStyleStaysAfterSettingsOkAndIsStoredOnExit()
         {
             string css = Path.Combine(Harness.AppDir, "second.css");
             File.WriteAllText(css, "body { color: red; }");
@@ -116,6 +116,9 @@ namespace BBCeditor.Tests
 
                 Assert.Equal(Path.Combine(Harness.AppDir, "style.css"), shown);
                 string stored = "%APP_PATH%" + Path.DirectorySeparatorChar + "second.css";
+                Assert.Equal(stored, Harness.Sett().LastUsedCss);
+                Harness.WhenShown<SettingsForm>(d => d.AcceptButton.PerformClick());
+                Harness.Call(form, "settingsToolStripMenuItem_Click", null, EventArgs.Empty);
                 Assert.Equal(stored, Harness.Sett().LastUsedCss);
                 Harness.Set(form, "_ischanged", false);
                 form.Close();
