@@ -195,9 +195,9 @@ namespace BBCeditor
 
         public override int GetHashCode()
         {
-            // Hashes the tag text although equality uses only its length, so equal buttons can
-            // hash differently; a null CodeBB throws.
-            return _codebb.GetHashCode();
+            // Hashes the tag length, as equality does, so equal buttons hash alike; a null CodeBB
+            // throws.
+            return _codebb.Length;
         }
 
 

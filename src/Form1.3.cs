@@ -402,12 +402,13 @@ namespace BBCeditor
                 return (int)DropFileTypes.DROP_NONE;
             }
             ext = ext.ToUpper(CultureInfo.InvariantCulture) + ";";
-            // This is a substring match, so "BC;" also matches an entry "BBC;".
-            if (_sett.BbcExtensions.ToUpper(CultureInfo.InvariantCulture).Contains(ext.ToUpper(CultureInfo.InvariantCulture)))
+            // Each list and the extension get a leading ";", so only whole entries match: "C;"
+            // does not match an entry "BBC;".
+            if ((";" + _sett.BbcExtensions).ToUpper(CultureInfo.InvariantCulture).Contains(";" + ext.ToUpper(CultureInfo.InvariantCulture)))
             {
                 return (int)DropFileTypes.DROP_LOAD;
             }
-            else if (_sett.TxtExtensions.ToUpper(CultureInfo.InvariantCulture).Contains(ext.ToUpper(CultureInfo.InvariantCulture)))
+            else if ((";" + _sett.TxtExtensions).ToUpper(CultureInfo.InvariantCulture).Contains(";" + ext.ToUpper(CultureInfo.InvariantCulture)))
             {
                 if (ext.Equals("CSV;") && _sett.CsvAsTable)
                 {
@@ -420,15 +421,15 @@ namespace BBCeditor
             }
             else
             {
-                if (_sett.CodeExtension.ToUpper(CultureInfo.InvariantCulture).Contains(ext.ToUpper(CultureInfo.InvariantCulture)))
+                if ((";" + _sett.CodeExtension).ToUpper(CultureInfo.InvariantCulture).Contains(";" + ext.ToUpper(CultureInfo.InvariantCulture)))
                 {
                     return (int)DropFileTypes.DROP_PASTE_CODE;
                 }
-                else if (_sett.QuoteExtension.ToUpper(CultureInfo.InvariantCulture).Contains(ext.ToUpper(CultureInfo.InvariantCulture)))
+                else if ((";" + _sett.QuoteExtension).ToUpper(CultureInfo.InvariantCulture).Contains(";" + ext.ToUpper(CultureInfo.InvariantCulture)))
                 {
                     return (int)DropFileTypes.DROP_PASTE_QUOTE;
                 }
-                else if (_sett.ImgExtension.ToUpper(CultureInfo.InvariantCulture).Contains(ext.ToUpper(CultureInfo.InvariantCulture)))
+                else if ((";" + _sett.ImgExtension).ToUpper(CultureInfo.InvariantCulture).Contains(";" + ext.ToUpper(CultureInfo.InvariantCulture)))
                 {
                     return (int)DropFileTypes.DROP_PASTE_IMG;
                 }
@@ -819,8 +820,7 @@ namespace BBCeditor
         {
             if (!string.IsNullOrEmpty(_filename))
             {
-                WriteFileContent(codeTB.Text, _filename, false);
-                _ischanged = false;
+                _ischanged = !WriteFileContent(codeTB.Text, _filename, false);
                 RefreshTitle();
                 RecentMoveToTop(_filename);
                 RefreshRecentFiles();
@@ -849,13 +849,20 @@ namespace BBCeditor
                     {
                         case -1:
                         case 1:
-                            WriteFileContent(codeTB.Text, saveFD.FileName, false);
+                            if (!WriteFileContent(codeTB.Text, saveFD.FileName, false))
+                            {
+                                _overresult = 3;
+                            }
                             break;
                         // When appending, the file is reread after the write so the editor shows
                         // the whole file with the caret at the end; automatic refresh stays off
                         // during this step.
                         case 2:
-                            WriteFileContent(codeTB.Text, saveFD.FileName, true);
+                            if (!WriteFileContent(codeTB.Text, saveFD.FileName, true))
+                            {
+                                _overresult = 3;
+                                break;
+                            }
                             int rtype = _sett.RefreshType;
                             _sett.RefreshType = 0;
                             codeTB.Clear();
@@ -869,7 +876,8 @@ namespace BBCeditor
                             _sett.RefreshType = rtype;
                             break;
                     }
-                    // Choosing cancel (3) keeps the previous file name and changed flag.
+                    // Choosing cancel (3), or a failed write, keeps the previous file name and
+                    // changed flag.
                     if (_overresult != 3)
                     {
                         _filename = saveFD.FileName;
@@ -897,10 +905,9 @@ namespace BBCeditor
                 if (saveFD.ShowDialog() == DialogResult.OK)
                 {
 
-                    WriteFileContent(codeTB.Text, saveFD.FileName, false);
+                    _ischanged = !WriteFileContent(codeTB.Text, saveFD.FileName, false);
                     _filename = saveFD.FileName;
                     _path = _filename.Substring(0, _filename.LastIndexOf(Path.DirectorySeparatorChar.ToString(), StringComparison.CurrentCulture) + 1);
-                    _ischanged = false;
                     RefreshTitle();
                     RecentMoveToTop(_filename);
                     RefreshRecentFiles();

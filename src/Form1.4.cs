@@ -109,7 +109,7 @@ namespace BBCeditor
             // thread and must not read codeTB itself.
             _codetoparse = codeTB.Text;
             // Each refresh creates a new worker, so several parses can be in flight at once;
-            // whichever completes last sets the preview, and ps is shared between them.
+            // whichever completes last sets the preview from the last finished parse in ps.
             bw = new BackgroundWorker();
             bw.DoWork += bw_DoWork;
             bw.RunWorkerCompleted += bw_RunWorkerCompleted;
@@ -148,9 +148,11 @@ namespace BBCeditor
 
         private void bw_DoWork(object sender, DoWorkEventArgs e)
         {
-            // ps is replaced on the worker thread and read back in bw_RunWorkerCompleted.
-            ps = new ParserStarter();
-            ps.StartProcedure(_codetoparse, _sett, _path, _custombtnslist);
+            // ps is replaced on the worker thread, only once parsed, and read back in
+            // bw_RunWorkerCompleted.
+            ParserStarter parser = new ParserStarter();
+            parser.StartProcedure(_codetoparse, _sett, _path, _custombtnslist);
+            ps = parser;
         }
 
         /// <summary>
@@ -340,6 +342,8 @@ namespace BBCeditor
         {
             if (_ismenukey)
             {
+                // Reset first, as Show raises Opening again.
+                _ismenukey = false;
                 Point p = new Point();
                 p = codeTB.GetPositionFromCharIndex(codeTB.SelectionStart);
                 codeCMS.Show(codeTB, new Point(p.X, p.Y));
@@ -802,6 +806,7 @@ namespace BBCeditor
                 RefreshSnippetsList();
                 RefreshPreviewWB();
             }
+            sf.Dispose();
         }
     }
 }

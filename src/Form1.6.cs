@@ -52,10 +52,10 @@ namespace BBCeditor
 				// single already has brackets in its Tag.
 				if (_sett.buttons[i].IsRegexp)
 				{
-					// Unescapes the pattern for display; "\\\\" is replaced second, so an escaped
-					// backslash followed by another escape can be unescaped twice.
-					tooltip = tag.Replace("\\[", "[")
-					          .Replace("\\\\", "\\")
+					// Unescapes the pattern for display; an escaped backslash is parked as "\0"
+					// first and put back last, so it is unescaped once.
+					tooltip = tag.Replace("\\\\", "\0")
+					          .Replace("\\[", "[")
 					          .Replace("\\^", "^")
 					          .Replace("\\$", "$")
 					          .Replace("\\.", ".")
@@ -68,7 +68,7 @@ namespace BBCeditor
 					                 .Replace("\\)", ")");
 					// The escapes \n and \t become a real line break and tab, so the tooltip shows
 					// the text as it will be inserted.
-					tooltip = tooltip.Replace("\\n", "\r\n").Replace("\\t", "\t");
+					tooltip = tooltip.Replace("\\n", "\r\n").Replace("\\t", "\t").Replace("\0", "\\");
 				}
 
 				tsb.ToolTipText = tooltip;
@@ -123,8 +123,10 @@ namespace BBCeditor
 		{
 			var start = codeTB.SelectionStart;
 			var tag = ((ToolStripButton) sender).Tag.ToString();
-			tag = tag.Replace("\\[", "[")
-			          .Replace("\\\\", "\\")
+			// An escaped backslash is parked as "\0" first and put back last, so that it is
+			// unescaped once and never joins the character after it.
+			tag = tag.Replace("\\\\", "\0")
+			          .Replace("\\[", "[")
 			          .Replace("\\^", "^")
 			          .Replace("\\$", "$")
 			          .Replace("\\.", ".")
@@ -137,7 +139,7 @@ namespace BBCeditor
 			                 .Replace("\\)", ")");
 			// Must follow the unescaping above, so a literal "\n" in the pattern becomes a line
 			// break only at this point.
-			tag = tag.Replace("\\n", "\r\n").Replace("\\t", "\t");
+			tag = tag.Replace("\\n", "\r\n").Replace("\\t", "\t").Replace("\0", "\\");
 
 			if (codeTB.SelectionLength > 0 && (tag.Contains("(.*?)") || tag.Contains("(\\d*?)")))
 			{
@@ -219,8 +221,9 @@ namespace BBCeditor
 				if (ret == DialogResult.Yes)
 				{
 					// Yes runs the New handler, which takes care of saving; the close then goes
-					// on.
+					// on, unless the file could not be saved.
 					toolStripButton4_Click(newTSB, e);
+					e.Cancel = _ischanged;
 				}
 				if (ret == DialogResult.Cancel)
 				{
@@ -464,7 +467,8 @@ namespace BBCeditor
 
 		private void RefreshSnippetsList()
 		{
-			// Rebuilding drops the reference, but an earlier list box remains in Controls.
+			// Rebuilding disposes the earlier list box, which also takes it out of Controls.
+			if (_sniplist != null) _sniplist.Dispose();
 			_sniplist = null;
 
 			if (_sett.Snippets.Count > 0)
@@ -605,7 +609,7 @@ namespace BBCeditor
 				var si = new ProcessStartInfo();
 				si.FileName = tags[0];
 				si.Arguments = param;
-				Process.Start(si);
+				using (Process.Start(si)) { }
 			} catch (Exception err)
 			{
 				MessageBox.Show("Error startin an application!\r\nApplication:\t" + tags[0] + "\r\nParameter:\t" + param +

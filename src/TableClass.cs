@@ -104,10 +104,11 @@ namespace BBCeditor
             _rows = new List<RowClass>();
             string rowstr = "";
             // Line breaks are removed so a row split across lines still matches between its tags.
-            _inptxt = _inptxt.Replace("\r\n", "");
-            if (_inptxt.Contains("[table]") && _inptxt.Contains("[/table]"))
+            // The stored input keeps them, as it is returned unchanged when no table is found.
+            string inptxt = _inptxt.Replace("\r\n", "");
+            if (inptxt.Contains("[table]") && inptxt.Contains("[/table]"))
             {
-                _outtxt = _inptxt;
+                _outtxt = inptxt;
                 _outtxt = _outtxt.Replace("[table]", "");
                 _outtxt = _outtxt.Replace("[/table]", "");
                 while (_outtxt.Contains(rstarttag) && _outtxt.Contains(rendtag))

@@ -55,8 +55,9 @@ namespace BBCeditor.Tests
 
         /// <summary>
         /// Closing with unsaved text and AskForSaveOnExit=1: Cancel stays with the text, Yes saves
-        /// to the file and closes, No closes without saving, Abort stays with an empty unnamed
-        /// document and the file first in the recent list.
+        /// to the file and closes (or stays, still changed, when the file cannot be written), No
+        /// closes without saving, Abort stays with an empty unnamed document and the file first in
+        /// the recent list.
         /// </summary>
         [Fact]
         public void ClosingWithUnsavedTextDoesWhatClosingFormChose()
@@ -71,6 +72,13 @@ namespace BBCeditor.Tests
                 Assert.False(form.IsDisposed);
                 Assert.Equal("edited", form.codeTB.Text);
                 Assert.True((bool)Harness.Get(form, "_ischanged"));
+                File.Delete(file);
+                Directory.CreateDirectory(file);
+                Harness.WhenShown<Form>(d => d.Close(), d => d.GetType().Name == "MessageBoxForm");
+                CloseWith(form, "_yesbtn");
+                Assert.False(form.IsDisposed);
+                Assert.True((bool)Harness.Get(form, "_ischanged"));
+                Directory.Delete(file);
                 CloseWith(form, "_yesbtn");
                 Assert.True(form.IsDisposed);
                 Assert.Equal("edited", File.ReadAllText(file));

@@ -1,7 +1,9 @@
 using System;
+using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -136,6 +138,19 @@ namespace BBCeditor.Tests
                 form.codeTB.Text = "";
                 Key(form, Keys.Control | Keys.V);
                 Assert.Equal("[b]a[/b]\nb", form.codeTB.Text);
+
+                // After the Apps key the context menu is shown once more, at the caret, and no
+                // further (a guard ahead of the editor's handler stops a runaway).
+                ContextMenuStrip cms = (ContextMenuStrip)Harness.Get(form, "codeCMS");
+                CancelEventHandler own = (CancelEventHandler)Delegate.CreateDelegate(typeof(CancelEventHandler), form, typeof(Form1).GetMethod("codeCMS_Opening", BindingFlags.Instance | BindingFlags.NonPublic));
+                int opened = 0;
+                cms.Opening -= own;
+                cms.Opening += (s, e) => { if (++opened > 3) Harness.Set(form, "_ismenukey", false); };
+                cms.Opening += own;
+                Key(form, Keys.Apps);
+                cms.Show(form.codeTB, Point.Empty);
+                Assert.Equal(2, opened);
+                cms.Close();
             }
             finally
             {
@@ -165,6 +180,8 @@ namespace BBCeditor.Tests
                 form.codeTB.Select(8, 1);
                 bar.Items["custombtn_2"].PerformClick();
                 Assert.Equal("a[smile][red]b[/red]", form.codeTB.Text);
+                // Buttons are equal by tag length, so they hash alike too.
+                Assert.Equal(new CustomButton(true, false, false, "ab", "", "").GetHashCode(), new CustomButton(true, false, false, "cd", "", "").GetHashCode());
             }
             finally
             {
@@ -234,23 +251,24 @@ namespace BBCeditor.Tests
             File.WriteAllText(dir + "doc.bbc", "loaded");
             File.WriteAllText(dir + "t.txt", "text");
             File.WriteAllText(dir + "c.cs", "code");
+            File.WriteAllText(dir + "m.c", "c");
             File.WriteAllText(dir + "q.log", "said");
             Form1 form = Harness.OpenEditor(ini =>
             {
                 ini.WriteValue("DragDrop", "TxtExt", "txt;");
-                ini.WriteValue("DragDrop", "CodeExt", "cs;");
+                ini.WriteValue("DragDrop", "CodeExt", "cs;c;");
                 ini.WriteValue("DragDrop", "QuoteExt", "log;");
             });
             try
             {
-                foreach (string file in new[] { "doc.bbc", "t.txt", "c.cs", "q.log", "img" + Path.DirectorySeparatorChar + "p.png" })
+                foreach (string file in new[] { "doc.bbc", "t.txt", "c.cs", "q.log", "img" + Path.DirectorySeparatorChar + "p.png", "m.c" })
                 {
                     DataObject data = new DataObject(DataFormats.FileDrop, new[] { dir + file });
                     if (file.EndsWith(".png")) { Directory.CreateDirectory(dir + "img"); File.WriteAllText(dir + file, ""); }
                     Harness.Call(form, "codeTB_DragDrop", form.codeTB, new DragEventArgs(data, 0, 0, 0, DragDropEffects.All, DragDropEffects.All));
                 }
                 string nl = Environment.NewLine;
-                Assert.Equal("loaded" + nl + "text" + nl + "[code]code" + nl + "[/code][quote]said" + nl + "[/quote][img]img" + Path.DirectorySeparatorChar + "p.png[/img]", form.codeTB.Text);
+                Assert.Equal("loaded" + nl + "text" + nl + "[code]code" + nl + "[/code][quote]said" + nl + "[/quote][img]img" + Path.DirectorySeparatorChar + "p.png[/img][code]c" + nl + "[/code]", form.codeTB.Text);
                 Assert.Equal(dir + "doc.bbc", Harness.Get(form, "_filename"));
             }
             finally
