@@ -77,7 +77,7 @@ namespace BBCeditor
 				// literally without unescaping.
 				if (_sett.buttons[i].IsSingle)
 				{
-					tsb.Click += tsb_singleClick;
+					tsb.Click += tsb_SingleClick;
 				}
 				else if (_sett.buttons[i].IsRegexp)
 				{
@@ -85,7 +85,7 @@ namespace BBCeditor
 				}
 				else
 				{
-					tsb.Click += tsb_doubleClick;
+					tsb.Click += tsb_PairedClick;
 				}
 
 				var imgpath = _sett.VariableToImgPath(_sett.buttons[i].ImgPath);
@@ -160,7 +160,7 @@ namespace BBCeditor
 			}
 		}
 
-		private void tsb_singleClick(object sender, EventArgs e)
+		private void tsb_SingleClick(object sender, EventArgs e)
 		{
 			var start = codeTB.SelectionStart;
 			var tag = ((ToolStripButton) sender).Tag.ToString();
@@ -168,7 +168,7 @@ namespace BBCeditor
 			codeTB.SelectionStart = start + tag.Length;
 		}
 
-		private void tsb_doubleClick(object sender, EventArgs e)
+		private void tsb_PairedClick(object sender, EventArgs e)
 		{
 			var tag = ((ToolStripButton) sender).Tag.ToString();
 			InsertText("[" + tag + "]", "[/" + tag + "]");
@@ -220,9 +220,9 @@ namespace BBCeditor
 				var ret = ClosingForm.ShowBox();
 				if (ret == DialogResult.Yes)
 				{
-					// Yes runs the New handler, which takes care of saving; the close then goes
-					// on, unless the file could not be saved.
-					toolStripButton4_Click(newTSB, e);
+					// Yes runs the Save handler, which asks for a name when there is none; the close
+					// then goes on, unless the file could not be saved.
+					saveTSB_Click(newTSB, e);
 					e.Cancel = _ischanged;
 				}
 				if (ret == DialogResult.Cancel)
@@ -257,7 +257,7 @@ namespace BBCeditor
 			_sett.SaveLastCss();
 		}
 
-		private void dToolStripMenuItem_Click(object sender, EventArgs e)
+		private void split20TSMI_Click(object sender, EventArgs e)
 		{
 			var x = int.Parse(((ToolStripMenuItem) sender).Tag.ToString(), CultureInfo.InvariantCulture);
 			// The menu item Tag holds a percentage; "30" puts the splitter at 30% of the form
@@ -307,13 +307,13 @@ namespace BBCeditor
 				for (var i = 0; i < max; i++)
 				{
 					var tsmi = new ToolStripMenuItem {Text = _recentfiles[i].ToString()};
-					tsmi.Click += tsmi_Click;
+					tsmi.Click += recentFileTSMI_Click;
 					recentTSMI.DropDownItems.Add(tsmi);
 				}
 			}
 		}
 
-		private void tsmi_Click(object sender, EventArgs e)
+		private void recentFileTSMI_Click(object sender, EventArgs e)
 		{
 			// Preview refresh is switched off with RefreshType 0 while the text is replaced, then
 			// restored on both paths.
@@ -329,8 +329,8 @@ namespace BBCeditor
 			{
 				if (_ischanged && MessageBox.Show(this, "File has been changed.\r\nDo you want to save it?", "Information", MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.Yes)
 				{
-					// Saving goes through the New handler before the file is loaded.
-					toolStripButton4_Click(newTSB, e);
+					// Saving goes through the Save handler before the file is loaded.
+					saveTSB_Click(newTSB, e);
 				}
 				codeTB.Clear();
 				codeTB.Text = ReadFileContent(filename);

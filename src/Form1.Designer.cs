@@ -16,14 +16,14 @@ namespace BBCeditor
             ComponentResourceManager resources = new ComponentResourceManager(typeof(Form1));
             panel1 = new Panel();
             mainSplit = new SplitContainer();
-            splitpozCMS = new ContextMenuStrip(components);
-            dToolStripMenuItem = new ToolStripMenuItem();
-            sToolStripMenuItem = new ToolStripMenuItem();
-            toolStripMenuItem13 = new ToolStripMenuItem();
-            toolStripMenuItem14 = new ToolStripMenuItem();
-            toolStripMenuItem15 = new ToolStripMenuItem();
-            toolStripMenuItem16 = new ToolStripMenuItem();
-            toolStripMenuItem17 = new ToolStripMenuItem();
+            splitposCMS = new ContextMenuStrip(components);
+            split20TSMI = new ToolStripMenuItem();
+            split30TSMI = new ToolStripMenuItem();
+            split40TSMI = new ToolStripMenuItem();
+            split50TSMI = new ToolStripMenuItem();
+            split60TSMI = new ToolStripMenuItem();
+            split70TSMI = new ToolStripMenuItem();
+            split80TSMI = new ToolStripMenuItem();
             codeTB = new RichTextBox();
             codeCMS = new ContextMenuStrip(components);
             cutToolStripMenuItem1 = new ToolStripMenuItem();
@@ -40,7 +40,7 @@ namespace BBCeditor
             plainTextQuoteToolStripMenuItem = new ToolStripMenuItem();
             toolStripMenuItem8 = new ToolStripSeparator();
             selectAllToolStripMenuItem1 = new ToolStripMenuItem();
-            removeTagsToolStripMenuItem = new ToolStripSeparator();
+            removeTagsSepToolStripMenuItem = new ToolStripSeparator();
             removeTagsToolStripMenuItem1 = new ToolStripMenuItem();
             toolStripMenuItem9 = new ToolStripSeparator();
             formatAsToolStripMenuItem1 = new ToolStripMenuItem();
@@ -99,9 +99,9 @@ namespace BBCeditor
             size8TSMI = new ToolStripMenuItem();
             size10TSMI = new ToolStripMenuItem();
             size12TSMI = new ToolStripMenuItem();
-            size148TSMI = new ToolStripMenuItem();
+            size14TSMI = new ToolStripMenuItem();
             toolStripMenuItem3 = new ToolStripSeparator();
-            moreToolStripMenuItem = new ToolStripMenuItem();
+            moreSizeTSMI = new ToolStripMenuItem();
             colorTSDDB = new ToolStripDropDownButton();
             blackTSMI = new ToolStripMenuItem();
             blackSepToolStripMenuItem = new ToolStripSeparator();
@@ -119,7 +119,7 @@ namespace BBCeditor
             tealTSMI = new ToolStripMenuItem();
             yellowTSMI = new ToolStripMenuItem();
             toolStripMenuItem2 = new ToolStripSeparator();
-            moreToolStripMenuItem1 = new ToolStripMenuItem();
+            moreColorTSMI = new ToolStripMenuItem();
             toolStripSeparator3 = new ToolStripSeparator();
             boldTSB = new ToolStripButton();
             italicTSB = new ToolStripButton();
@@ -170,7 +170,7 @@ namespace BBCeditor
             mainSplit.Panel1.SuspendLayout();
             mainSplit.Panel2.SuspendLayout();
             mainSplit.SuspendLayout();
-            splitpozCMS.SuspendLayout();
+            splitposCMS.SuspendLayout();
             codeCMS.SuspendLayout();
             menuStrip1.SuspendLayout();
             toolStrip2.SuspendLayout();
@@ -188,7 +188,7 @@ namespace BBCeditor
             // 
             // mainSplit
             // 
-            mainSplit.ContextMenuStrip = splitpozCMS;
+            mainSplit.ContextMenuStrip = splitposCMS;
             mainSplit.Dock = DockStyle.Fill;
             mainSplit.Location = new Point(0, 0);
             mainSplit.Name = "mainSplit";
@@ -199,77 +199,77 @@ namespace BBCeditor
             mainSplit.SplitterWidth = 5;
             mainSplit.TabIndex = 0;
             // 
-            // splitpozCMS
+            // splitposCMS
             // 
-            splitpozCMS.Items.AddRange(new ToolStripItem[] {
-                dToolStripMenuItem,
-                sToolStripMenuItem,
-                toolStripMenuItem13,
-                toolStripMenuItem14,
-                toolStripMenuItem15,
-                toolStripMenuItem16,
-                toolStripMenuItem17});
-            splitpozCMS.Name = "splitpozCMS";
-            splitpozCMS.RenderMode = ToolStripRenderMode.System;
-            splitpozCMS.ShowImageMargin = false;
-            splitpozCMS.ShowItemToolTips = false;
-            splitpozCMS.Size = new Size(78, 158);
+            splitposCMS.Items.AddRange(new ToolStripItem[] {
+                split20TSMI,
+                split30TSMI,
+                split40TSMI,
+                split50TSMI,
+                split60TSMI,
+                split70TSMI,
+                split80TSMI});
+            splitposCMS.Name = "splitposCMS";
+            splitposCMS.RenderMode = ToolStripRenderMode.System;
+            splitposCMS.ShowImageMargin = false;
+            splitposCMS.ShowItemToolTips = false;
+            splitposCMS.Size = new Size(78, 158);
             // 
-            // dToolStripMenuItem
+            // split20TSMI
             // 
-            dToolStripMenuItem.Name = "dToolStripMenuItem";
-            dToolStripMenuItem.Size = new Size(77, 22);
-            dToolStripMenuItem.Tag = "20";
-            dToolStripMenuItem.Text = "20/80";
-            dToolStripMenuItem.Click += new EventHandler(dToolStripMenuItem_Click);
+            split20TSMI.Name = "split20TSMI";
+            split20TSMI.Size = new Size(77, 22);
+            split20TSMI.Tag = "20";
+            split20TSMI.Text = "20/80";
+            split20TSMI.Click += new EventHandler(split20TSMI_Click);
             // 
-            // sToolStripMenuItem
+            // split30TSMI
             // 
-            sToolStripMenuItem.Name = "sToolStripMenuItem";
-            sToolStripMenuItem.Size = new Size(77, 22);
-            sToolStripMenuItem.Tag = "30";
-            sToolStripMenuItem.Text = "30/70";
-            sToolStripMenuItem.Click += new EventHandler(dToolStripMenuItem_Click);
+            split30TSMI.Name = "split30TSMI";
+            split30TSMI.Size = new Size(77, 22);
+            split30TSMI.Tag = "30";
+            split30TSMI.Text = "30/70";
+            split30TSMI.Click += new EventHandler(split20TSMI_Click);
             // 
-            // toolStripMenuItem13
+            // split40TSMI
             // 
-            toolStripMenuItem13.Name = "toolStripMenuItem13";
-            toolStripMenuItem13.Size = new Size(77, 22);
-            toolStripMenuItem13.Tag = "40";
-            toolStripMenuItem13.Text = "40/60";
-            toolStripMenuItem13.Click += new EventHandler(dToolStripMenuItem_Click);
+            split40TSMI.Name = "split40TSMI";
+            split40TSMI.Size = new Size(77, 22);
+            split40TSMI.Tag = "40";
+            split40TSMI.Text = "40/60";
+            split40TSMI.Click += new EventHandler(split20TSMI_Click);
             // 
-            // toolStripMenuItem14
+            // split50TSMI
             // 
-            toolStripMenuItem14.Name = "toolStripMenuItem14";
-            toolStripMenuItem14.Size = new Size(77, 22);
-            toolStripMenuItem14.Tag = "50";
-            toolStripMenuItem14.Text = "50/50";
-            toolStripMenuItem14.Click += new EventHandler(dToolStripMenuItem_Click);
+            split50TSMI.Name = "split50TSMI";
+            split50TSMI.Size = new Size(77, 22);
+            split50TSMI.Tag = "50";
+            split50TSMI.Text = "50/50";
+            split50TSMI.Click += new EventHandler(split20TSMI_Click);
             // 
-            // toolStripMenuItem15
+            // split60TSMI
             // 
-            toolStripMenuItem15.Name = "toolStripMenuItem15";
-            toolStripMenuItem15.Size = new Size(77, 22);
-            toolStripMenuItem15.Tag = "60";
-            toolStripMenuItem15.Text = "60/40";
-            toolStripMenuItem15.Click += new EventHandler(dToolStripMenuItem_Click);
+            split60TSMI.Name = "split60TSMI";
+            split60TSMI.Size = new Size(77, 22);
+            split60TSMI.Tag = "60";
+            split60TSMI.Text = "60/40";
+            split60TSMI.Click += new EventHandler(split20TSMI_Click);
             // 
-            // toolStripMenuItem16
+            // split70TSMI
             // 
-            toolStripMenuItem16.Name = "toolStripMenuItem16";
-            toolStripMenuItem16.Size = new Size(77, 22);
-            toolStripMenuItem16.Tag = "70";
-            toolStripMenuItem16.Text = "70/30";
-            toolStripMenuItem16.Click += new EventHandler(dToolStripMenuItem_Click);
+            split70TSMI.Name = "split70TSMI";
+            split70TSMI.Size = new Size(77, 22);
+            split70TSMI.Tag = "70";
+            split70TSMI.Text = "70/30";
+            split70TSMI.Click += new EventHandler(split20TSMI_Click);
             // 
-            // toolStripMenuItem17
+            // split80TSMI
             // 
-            toolStripMenuItem17.Name = "toolStripMenuItem17";
-            toolStripMenuItem17.Size = new Size(77, 22);
-            toolStripMenuItem17.Tag = "80";
-            toolStripMenuItem17.Text = "80/20";
-            toolStripMenuItem17.Click += new EventHandler(dToolStripMenuItem_Click);
+            split80TSMI.Name = "split80TSMI";
+            split80TSMI.Size = new Size(77, 22);
+            split80TSMI.Tag = "80";
+            split80TSMI.Text = "80/20";
+            split80TSMI.Click += new EventHandler(split20TSMI_Click);
             // 
             // codeTB
             // 
@@ -296,7 +296,7 @@ namespace BBCeditor
                 pasteAsToolStripMenuItem,
                 toolStripMenuItem8,
                 selectAllToolStripMenuItem1,
-                removeTagsToolStripMenuItem,
+                removeTagsSepToolStripMenuItem,
                 removeTagsToolStripMenuItem1,
                 toolStripMenuItem9,
                 formatAsToolStripMenuItem1});
@@ -410,10 +410,10 @@ namespace BBCeditor
             selectAllToolStripMenuItem1.Text = "Select all";
             selectAllToolStripMenuItem1.Click += new EventHandler(selectAllToolStripMenuItem1_Click);
             // 
-            // removeTagsToolStripMenuItem
+            // removeTagsSepToolStripMenuItem
             // 
-            removeTagsToolStripMenuItem.Name = "removeTagsToolStripMenuItem";
-            removeTagsToolStripMenuItem.Size = new Size(109, 6);
+            removeTagsSepToolStripMenuItem.Name = "removeTagsSepToolStripMenuItem";
+            removeTagsSepToolStripMenuItem.Size = new Size(109, 6);
             // 
             // removeTagsToolStripMenuItem1
             // 
@@ -522,7 +522,7 @@ namespace BBCeditor
             saveToolStripMenuItem.ShortcutKeys = Keys.Control | Keys.S;
             saveToolStripMenuItem.Size = new Size(192, 22);
             saveToolStripMenuItem.Text = "&Save";
-            saveToolStripMenuItem.Click += new EventHandler(toolStripButton4_Click);
+            saveToolStripMenuItem.Click += new EventHandler(saveTSB_Click);
             // 
             // saveAsToolStripMenuItem
             // 
@@ -901,9 +901,9 @@ namespace BBCeditor
                 size8TSMI,
                 size10TSMI,
                 size12TSMI,
-                size148TSMI,
+                size14TSMI,
                 toolStripMenuItem3,
-                moreToolStripMenuItem});
+                moreSizeTSMI});
             sizeTSDDB.Image = global::BBCeditor.Properties.Resources.fam_size;
             sizeTSDDB.ImageTransparentColor = Color.Magenta;
             sizeTSDDB.Name = "sizeTSDDB";
@@ -937,26 +937,26 @@ namespace BBCeditor
             size12TSMI.Text = "12";
             size12TSMI.Click += new EventHandler(size8TSMI_Click);
             // 
-            // size148TSMI
+            // size14TSMI
             // 
-            size148TSMI.Font = new Font("Tahoma", 14.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(238)));
-            size148TSMI.Name = "size148TSMI";
-            size148TSMI.Size = new Size(110, 28);
-            size148TSMI.Tag = "size=14";
-            size148TSMI.Text = "14";
-            size148TSMI.Click += new EventHandler(size8TSMI_Click);
+            size14TSMI.Font = new Font("Tahoma", 14.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(238)));
+            size14TSMI.Name = "size14TSMI";
+            size14TSMI.Size = new Size(110, 28);
+            size14TSMI.Tag = "size=14";
+            size14TSMI.Text = "14";
+            size14TSMI.Click += new EventHandler(size8TSMI_Click);
             // 
             // toolStripMenuItem3
             // 
             toolStripMenuItem3.Name = "toolStripMenuItem3";
             toolStripMenuItem3.Size = new Size(107, 6);
             // 
-            // moreToolStripMenuItem
+            // moreSizeTSMI
             // 
-            moreToolStripMenuItem.Name = "moreToolStripMenuItem";
-            moreToolStripMenuItem.Size = new Size(110, 28);
-            moreToolStripMenuItem.Text = "More...";
-            moreToolStripMenuItem.Click += new EventHandler(moreToolStripMenuItem_Click);
+            moreSizeTSMI.Name = "moreSizeTSMI";
+            moreSizeTSMI.Size = new Size(110, 28);
+            moreSizeTSMI.Text = "More...";
+            moreSizeTSMI.Click += new EventHandler(moreSizeTSMI_Click);
             // 
             // colorTSDDB
             // 
@@ -978,7 +978,7 @@ namespace BBCeditor
                 tealTSMI,
                 yellowTSMI,
                 toolStripMenuItem2,
-                moreToolStripMenuItem1});
+                moreColorTSMI});
             colorTSDDB.Image = global::BBCeditor.Properties.Resources.fam_color;
             colorTSDDB.ImageTransparentColor = Color.Magenta;
             colorTSDDB.Name = "colorTSDDB";
@@ -1121,12 +1121,12 @@ namespace BBCeditor
             toolStripMenuItem2.Name = "toolStripMenuItem2";
             toolStripMenuItem2.Size = new Size(124, 6);
             // 
-            // moreToolStripMenuItem1
+            // moreColorTSMI
             // 
-            moreToolStripMenuItem1.Name = "moreToolStripMenuItem1";
-            moreToolStripMenuItem1.Size = new Size(127, 22);
-            moreToolStripMenuItem1.Text = "More...";
-            moreToolStripMenuItem1.Click += new EventHandler(moreToolStripMenuItem1_Click);
+            moreColorTSMI.Name = "moreColorTSMI";
+            moreColorTSMI.Size = new Size(127, 22);
+            moreColorTSMI.Text = "More...";
+            moreColorTSMI.Click += new EventHandler(moreColorTSMI_Click);
             // 
             // toolStripSeparator3
             // 
@@ -1571,7 +1571,7 @@ namespace BBCeditor
             mainSplit.Panel1.ResumeLayout(false);
             mainSplit.Panel2.ResumeLayout(false);
             mainSplit.ResumeLayout(false);
-            splitpozCMS.ResumeLayout(false);
+            splitposCMS.ResumeLayout(false);
             codeCMS.ResumeLayout(false);
             menuStrip1.ResumeLayout(false);
             menuStrip1.PerformLayout();

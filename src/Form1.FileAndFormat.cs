@@ -195,7 +195,7 @@ namespace BBCeditor
                                         // Answering Yes saves through the normal save handler,
                                         // which asks for a name when the file has none yet; the
                                         // dropped file then replaces the editor text either way.
-                                        toolStripButton4_Click(newTSB, e);
+                                        saveTSB_Click(newTSB, e);
                                     }
                                 }
                                 // The box is cleared before the new content is assigned, so the
@@ -487,7 +487,7 @@ namespace BBCeditor
         #endregion
 
         #region Toolstrip events (show preview)
-        void toolStripButton1_Click(object sender, EventArgs e)
+        void refreshTSB_Click(object sender, EventArgs e)
         {
             RefreshPreviewWB();
         }
@@ -593,7 +593,7 @@ namespace BBCeditor
             }
         }
 
-        void moreToolStripMenuItem_Click(object sender, EventArgs e)
+        void moreSizeTSMI_Click(object sender, EventArgs e)
         {
             SizeForm sizeform = new SizeForm();
             if (sizeform.ShowDialog() == DialogResult.OK)
@@ -614,7 +614,7 @@ namespace BBCeditor
         #endregion
         
         #region color
-        void moreToolStripMenuItem1_Click(object sender, EventArgs e)
+        void moreColorTSMI_Click(object sender, EventArgs e)
         {
             if (colorDlg.ShowDialog() == DialogResult.OK)
             {
@@ -816,7 +816,7 @@ namespace BBCeditor
 
         #region menu: new, save, save as, open
 
-        void toolStripButton4_Click(object sender, EventArgs e)
+        void saveTSB_Click(object sender, EventArgs e)
         {
             if (!string.IsNullOrEmpty(_filename))
             {
@@ -955,7 +955,7 @@ namespace BBCeditor
             {
                 if (MessageBox.Show(this, "File has been changed.\r\nDo you want to save it?", "Information", MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.Yes)
                 {
-                    toolStripButton4_Click(newTSB, e);
+                    saveTSB_Click(newTSB, e);
                 }
             }
             _path = "";
@@ -976,7 +976,7 @@ namespace BBCeditor
             {
                 if (MessageBox.Show(this, "File has been changed.\r\nDo you want to save it?", "Information", MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.Yes)
                 {
-                    toolStripButton4_Click(newTSB, e);
+                    saveTSB_Click(newTSB, e);
                 }
             }
             if (!_sett.UseAltOpenDlg)

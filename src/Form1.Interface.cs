@@ -593,7 +593,7 @@ namespace BBCeditor
             refreshTSB.Name = "refreshTSB";
             refreshTSB.Text = "Refresh view";
             refreshTSB.ToolTipText = "Refresh view (F5)";
-            refreshTSB.Click += toolStripButton1_Click;
+            refreshTSB.Click += refreshTSB_Click;
 
             newTSB.AutoSize = false;
             newTSB.DisplayStyle = ToolStripItemDisplayStyle.Image;
@@ -612,7 +612,7 @@ namespace BBCeditor
             saveTSB.ImageTransparentColor = System.Drawing.Color.Magenta;
             saveTSB.Name = "saveTSB";
             saveTSB.Text = "Save";
-            saveTSB.Click += toolStripButton4_Click;
+            saveTSB.Click += saveTSB_Click;
 
             saveasTSB.DisplayStyle = ToolStripItemDisplayStyle.Image;
             saveasTSB.ImageTransparentColor = System.Drawing.Color.Magenta;

@@ -48,7 +48,7 @@ namespace BBCeditor
 		private ToolStripMenuItem tealTSMI;
 		private ToolStripMenuItem yellowTSMI;
 		private ToolStripSeparator toolStripMenuItem2;
-		private ToolStripMenuItem moreToolStripMenuItem1;
+		private ToolStripMenuItem moreColorTSMI;
 		private ToolStripSeparator toolStripSeparator3;
 		private ToolStripButton boldTSB;
 		private ToolStripButton italicTSB;
@@ -81,9 +81,9 @@ namespace BBCeditor
 		private ToolStripMenuItem size8TSMI;
 		private ToolStripMenuItem size10TSMI;
 		private ToolStripMenuItem size12TSMI;
-		private ToolStripMenuItem size148TSMI;
+		private ToolStripMenuItem size14TSMI;
 		private ToolStripSeparator toolStripMenuItem3;
-		private ToolStripMenuItem moreToolStripMenuItem;
+		private ToolStripMenuItem moreSizeTSMI;
 		private ToolStripButton headTSB;
 		private ToolStripButton autotableTSB;
 		private ColorDialog colorDlg;
@@ -118,7 +118,7 @@ namespace BBCeditor
 		private ToolStripMenuItem pasteAsToolStripMenuItem;
 		private ToolStripSeparator toolStripMenuItem8;
 		private ToolStripMenuItem selectAllToolStripMenuItem1;
-		private ToolStripSeparator removeTagsToolStripMenuItem;
+		private ToolStripSeparator removeTagsSepToolStripMenuItem;
 		private ToolStripMenuItem removeTagsToolStripMenuItem1;
 		private ToolStripSeparator toolStripMenuItem9;
 		private ToolStripMenuItem formatAsToolStripMenuItem1;
@@ -152,14 +152,14 @@ namespace BBCeditor
 		/// directly without Invoke.
 		/// </summary>
 		private Timer refreshTimer;
-		private ContextMenuStrip splitpozCMS;
-		private ToolStripMenuItem dToolStripMenuItem;
-		private ToolStripMenuItem sToolStripMenuItem;
-		private ToolStripMenuItem toolStripMenuItem13;
-		private ToolStripMenuItem toolStripMenuItem14;
-		private ToolStripMenuItem toolStripMenuItem15;
-		private ToolStripMenuItem toolStripMenuItem16;
-		private ToolStripMenuItem toolStripMenuItem17;
+		private ContextMenuStrip splitposCMS;
+		private ToolStripMenuItem split20TSMI;
+		private ToolStripMenuItem split30TSMI;
+		private ToolStripMenuItem split40TSMI;
+		private ToolStripMenuItem split50TSMI;
+		private ToolStripMenuItem split60TSMI;
+		private ToolStripMenuItem split70TSMI;
+		private ToolStripMenuItem split80TSMI;
 		private ToolStripMenuItem recentTSMI;
 		private ToolStripSeparator toolStripMenuItem12;
 		private ToolStripMenuItem exportMHTTSMI;

@@ -20,7 +20,7 @@ namespace BBCeditor.Tests
                 form.codeTB.Text = "a big b";
                 form.codeTB.Select(2, 3);
                 Harness.WhenShown<SizeForm>(d => { Ctl<NumericUpDown>(d, "sizeNUD").Value = 24; Ok(d); });
-                Harness.Call(form, "moreToolStripMenuItem_Click", null, EventArgs.Empty);
+                Harness.Call(form, "moreSizeTSMI_Click", null, EventArgs.Empty);
                 Assert.Equal("a [size=24]big[/size] b", form.codeTB.Text);
             }
             finally

@@ -81,7 +81,7 @@ namespace BBCeditor.Tests
                 colorDlg.Color = Color.FromArgb(255, 0, 128);
                 form.codeTB.Text = "";
                 Harness.WhenShown<Form>(d => { d.DialogResult = DialogResult.OK; d.Close(); }, d => d.GetType().Name == "DialogForm");
-                Harness.Click(form, "moreToolStripMenuItem1");
+                Harness.Click(form, "moreColorTSMI");
                 Assert.Equal("[color=#FF0080][/color]", form.codeTB.Text);
             }
             finally
@@ -319,7 +319,7 @@ namespace BBCeditor.Tests
                 Harness.Click(form, "shortcutsToolStripMenuItem");
                 Assert.True(about && keys);
 
-                Harness.Click(form, "sToolStripMenuItem");
+                Harness.Click(form, "split30TSMI");
                 Assert.Equal(form.Width * 30 / 100, ((SplitContainer)Harness.Get(form, "mainSplit")).SplitterDistance);
             }
             finally
