@@ -259,10 +259,10 @@ namespace BBCeditor
 
 		private void split20TSMI_Click(object sender, EventArgs e)
 		{
-			var x = int.Parse(((ToolStripMenuItem) sender).Tag.ToString(), CultureInfo.InvariantCulture);
+			var percent = int.Parse(((ToolStripMenuItem) sender).Tag.ToString(), CultureInfo.InvariantCulture);
 			// The menu item Tag holds a percentage; "30" puts the splitter at 30% of the form
 			// width.
-			mainSplit.SplitterDistance = (Width*x)/100;
+			mainSplit.SplitterDistance = (Width*percent)/100;
 		}
 
 		private void RefreshRecentMenu()
@@ -317,7 +317,7 @@ namespace BBCeditor
 		{
 			// Preview refresh is switched off with RefreshType 0 while the text is replaced, then
 			// restored on both paths.
-			var tmp = _sett.RefreshType;
+			var reftype = _sett.RefreshType;
 			_sett.RefreshType = 0;
 			var filename = ((ToolStripMenuItem) sender).Text.ToString();
 			if (!File.Exists(filename))
@@ -341,12 +341,12 @@ namespace BBCeditor
 				RecentMoveToTop(filename);
 				RefreshRecentFiles();
 			}
-			_sett.RefreshType = tmp;
+			_sett.RefreshType = reftype;
 		}
 
-		private void SetFilenamePath(string tmpname)
+		private void SetFilenamePath(string filename)
 		{
-			_filename = tmpname;
+			_filename = filename;
 			// Keeps the trailing separator; a name without one gives an empty path, since
 			// LastIndexOf returns -1.
 			_path = _filename.Substring(0, _filename.LastIndexOf(Path.DirectorySeparatorChar.ToString(), StringComparison.Ordinal) + 1);
@@ -567,13 +567,13 @@ namespace BBCeditor
 		{
 			externalTSMI.Enabled = false;
 			externalTSMI.DropDownItems.Clear();
-			var tmp = 0;
+			var count = 0;
 
 			foreach (var e in _sett.ExternalApps)
 			{
 				var tsmi = new ToolStripMenuItem();
 
-				tsmi.Name = tmp + "_extToolStripMenuItem";
+				tsmi.Name = count + "_extToolStripMenuItem";
 				// Executable and parameters share the Tag, split on a tab; a tab in either part
 				// breaks the split at click time.
 				tsmi.Tag = e.ExtExe + "\t" + e.ExtParam;
@@ -581,10 +581,10 @@ namespace BBCeditor
 				tsmi.Click += extToolStripMenuItem_Click;
 
 				externalTSMI.DropDownItems.Add(tsmi);
-				tmp++;
+				count++;
 			}
 
-			if (tmp > 0)
+			if (count > 0)
 			{
 				externalTSMI.Enabled = true;
 			}

@@ -202,216 +202,216 @@ namespace BBCeditor
                 quoteTSB.Height = _sett.BtnImgSize + 6;
 
 
-                string _tmpPath = _sett.VariableToImgPath(_sett.ThemeCustomFolder);
+                string themePath = _sett.VariableToImgPath(_sett.ThemeCustomFolder);
                 // Each icon falls back to its built-in resource when the theme folder has no file
                 // of that name. A theme can therefore supply only some of the icons, or none at
                 // all.
-                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "size.png"))
+                if (File.Exists(themePath + Path.DirectorySeparatorChar + "size.png"))
                 {
                     // Image.FromFile keeps the file open for as long as the image is alive. A
                     // theme icon that is in use cannot be overwritten or deleted while the editor
                     // runs.
-                    sizeTSDDB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "size.png");
+                    sizeTSDDB.Image = System.Drawing.Image.FromFile(themePath + Path.DirectorySeparatorChar + "size.png");
                 }
                 else
                 {
                     sizeTSDDB.Image = Resources.fam_size;
                 }
-                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "color.png"))
+                if (File.Exists(themePath + Path.DirectorySeparatorChar + "color.png"))
                 {
-                    colorTSDDB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "color.png");
+                    colorTSDDB.Image = System.Drawing.Image.FromFile(themePath + Path.DirectorySeparatorChar + "color.png");
                 }
                 else
                 {
                     colorTSDDB.Image = Resources.fam_color;
                 }
-                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "bold.png"))
+                if (File.Exists(themePath + Path.DirectorySeparatorChar + "bold.png"))
                 {
-                    boldTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "bold.png");
+                    boldTSB.Image = System.Drawing.Image.FromFile(themePath + Path.DirectorySeparatorChar + "bold.png");
                 }
                 else
                 {
                     boldTSB.Image = Resources.fam_bold;
                 }
-                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "italic.png"))
+                if (File.Exists(themePath + Path.DirectorySeparatorChar + "italic.png"))
                 {
-                    italicTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "italic.png");
+                    italicTSB.Image = System.Drawing.Image.FromFile(themePath + Path.DirectorySeparatorChar + "italic.png");
                 }
                 else
                 {
                     italicTSB.Image = Resources.fam_italic;
                 }
-                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "underline.png"))
+                if (File.Exists(themePath + Path.DirectorySeparatorChar + "underline.png"))
                 {
-                    underTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "underline.png");
+                    underTSB.Image = System.Drawing.Image.FromFile(themePath + Path.DirectorySeparatorChar + "underline.png");
                 }
                 else
                 {
                     underTSB.Image = Resources.fam_underline;
                 }
-                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "strike.png"))
+                if (File.Exists(themePath + Path.DirectorySeparatorChar + "strike.png"))
                 {
-                    strikeTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "strike.png");
+                    strikeTSB.Image = System.Drawing.Image.FromFile(themePath + Path.DirectorySeparatorChar + "strike.png");
                 }
                 else
                 {
                     strikeTSB.Image = Resources.fam_strike;
                 }
-                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "superscript.png"))
+                if (File.Exists(themePath + Path.DirectorySeparatorChar + "superscript.png"))
                 {
-                    supTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "superscript.png");
+                    supTSB.Image = System.Drawing.Image.FromFile(themePath + Path.DirectorySeparatorChar + "superscript.png");
                 }
                 else
                 {
                     supTSB.Image = Resources.fam_superscript;
                 }
-                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "subscript.png"))
+                if (File.Exists(themePath + Path.DirectorySeparatorChar + "subscript.png"))
                 {
-                    subTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "subscript.png");
+                    subTSB.Image = System.Drawing.Image.FromFile(themePath + Path.DirectorySeparatorChar + "subscript.png");
                 }
                 else
                 {
                     subTSB.Image = Resources.fam_subscript;
                 }
-                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "tt.png"))
+                if (File.Exists(themePath + Path.DirectorySeparatorChar + "tt.png"))
                 {
-                    ttTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "tt.png");
+                    ttTSB.Image = System.Drawing.Image.FromFile(themePath + Path.DirectorySeparatorChar + "tt.png");
                 }
                 else
                 {
                     ttTSB.Image = Resources.fam_tt;
                 }
-                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "align_left.png"))
+                if (File.Exists(themePath + Path.DirectorySeparatorChar + "align_left.png"))
                 {
-                    leftTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "align_left.png");
+                    leftTSB.Image = System.Drawing.Image.FromFile(themePath + Path.DirectorySeparatorChar + "align_left.png");
                 }
                 else
                 {
                     leftTSB.Image = Resources.fam_align_left;
                 }
-                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "align_center.png"))
+                if (File.Exists(themePath + Path.DirectorySeparatorChar + "align_center.png"))
                 {
-                    centerTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "align_center.png");
+                    centerTSB.Image = System.Drawing.Image.FromFile(themePath + Path.DirectorySeparatorChar + "align_center.png");
                 }
                 else
                 {
                     centerTSB.Image = Resources.fam_align_center;
                 }
-                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "align_right.png"))
+                if (File.Exists(themePath + Path.DirectorySeparatorChar + "align_right.png"))
                 {
-                    rightTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "align_right.png");
+                    rightTSB.Image = System.Drawing.Image.FromFile(themePath + Path.DirectorySeparatorChar + "align_right.png");
                 }
                 else
                 {
                     rightTSB.Image = Resources.fam_align_right;
                 }
-                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "horizontal.png"))
+                if (File.Exists(themePath + Path.DirectorySeparatorChar + "horizontal.png"))
                 {
-                    hrTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "horizontal.png");
+                    hrTSB.Image = System.Drawing.Image.FromFile(themePath + Path.DirectorySeparatorChar + "horizontal.png");
                 }
                 else
                 {
                     hrTSB.Image = Resources.fam_horizontal;
                 }
-                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "marquee.png"))
+                if (File.Exists(themePath + Path.DirectorySeparatorChar + "marquee.png"))
                 {
-                    moveTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "marquee.png");
+                    moveTSB.Image = System.Drawing.Image.FromFile(themePath + Path.DirectorySeparatorChar + "marquee.png");
                 }
                 else
                 {
                     moveTSB.Image = Resources.fam_marquee;
                 }
-                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "table_auto.png"))
+                if (File.Exists(themePath + Path.DirectorySeparatorChar + "table_auto.png"))
                 {
-                    autotableTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "table_auto.png");
+                    autotableTSB.Image = System.Drawing.Image.FromFile(themePath + Path.DirectorySeparatorChar + "table_auto.png");
                 }
                 else
                 {
                     autotableTSB.Image = Resources.fam_table_auto;
                 }
-                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "table.png"))
+                if (File.Exists(themePath + Path.DirectorySeparatorChar + "table.png"))
                 {
-                    tableTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "table.png");
+                    tableTSB.Image = System.Drawing.Image.FromFile(themePath + Path.DirectorySeparatorChar + "table.png");
                 }
                 else
                 {
                     tableTSB.Image = Resources.fam_table;
                 }
-                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "table_head.png"))
+                if (File.Exists(themePath + Path.DirectorySeparatorChar + "table_head.png"))
                 {
-                    headTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "table_head.png");
+                    headTSB.Image = System.Drawing.Image.FromFile(themePath + Path.DirectorySeparatorChar + "table_head.png");
                 }
                 else
                 {
                     headTSB.Image = Resources.fam_table_head;
                 }
-                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "table_row.png"))
+                if (File.Exists(themePath + Path.DirectorySeparatorChar + "table_row.png"))
                 {
-                    rowTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "table_row.png");
+                    rowTSB.Image = System.Drawing.Image.FromFile(themePath + Path.DirectorySeparatorChar + "table_row.png");
                 }
                 else
                 {
                     rowTSB.Image = Resources.fam_table_row;
                 }
-                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "table_col.png"))
+                if (File.Exists(themePath + Path.DirectorySeparatorChar + "table_col.png"))
                 {
-                    cellTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "table_col.png");
+                    cellTSB.Image = System.Drawing.Image.FromFile(themePath + Path.DirectorySeparatorChar + "table_col.png");
                 }
                 else
                 {
                     cellTSB.Image = Resources.fam_table_col;
                 }
-                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "list.png"))
+                if (File.Exists(themePath + Path.DirectorySeparatorChar + "list.png"))
                 {
-                    listTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "list.png");
+                    listTSB.Image = System.Drawing.Image.FromFile(themePath + Path.DirectorySeparatorChar + "list.png");
                 }
                 else
                 {
                     listTSB.Image = Resources.fam_list;
                 }
-                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "url.png"))
+                if (File.Exists(themePath + Path.DirectorySeparatorChar + "url.png"))
                 {
-                    urlTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "url.png");
+                    urlTSB.Image = System.Drawing.Image.FromFile(themePath + Path.DirectorySeparatorChar + "url.png");
                 }
                 else
                 {
                     urlTSB.Image = Resources.fam_url;
                 }
-                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "email.png"))
+                if (File.Exists(themePath + Path.DirectorySeparatorChar + "email.png"))
                 {
-                    emailTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "email.png");
+                    emailTSB.Image = System.Drawing.Image.FromFile(themePath + Path.DirectorySeparatorChar + "email.png");
                 }
                 else
                 {
                     emailTSB.Image = Resources.fam_email;
                 }
-                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "img.png"))
+                if (File.Exists(themePath + Path.DirectorySeparatorChar + "img.png"))
                 {
-                    imgTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "img.png");
+                    imgTSB.Image = System.Drawing.Image.FromFile(themePath + Path.DirectorySeparatorChar + "img.png");
                 }
                 else
                 {
                     imgTSB.Image = Resources.fam_img;
                 }
-                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "spoiler.png"))
+                if (File.Exists(themePath + Path.DirectorySeparatorChar + "spoiler.png"))
                 {
-                    spoilerTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "spoiler.png");
+                    spoilerTSB.Image = System.Drawing.Image.FromFile(themePath + Path.DirectorySeparatorChar + "spoiler.png");
                 }
                 else
                 {
                     spoilerTSB.Image = Resources.fam_spoiler;
                 }
-                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "code.png"))
+                if (File.Exists(themePath + Path.DirectorySeparatorChar + "code.png"))
                 {
-                    codeTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "code.png");
+                    codeTSB.Image = System.Drawing.Image.FromFile(themePath + Path.DirectorySeparatorChar + "code.png");
                 }
                 else
                 {
                     codeTSB.Image = Resources.fam_code;
                 }
-                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "quote.png"))
+                if (File.Exists(themePath + Path.DirectorySeparatorChar + "quote.png"))
                 {
-                    quoteTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "quote.png");
+                    quoteTSB.Image = System.Drawing.Image.FromFile(themePath + Path.DirectorySeparatorChar + "quote.png");
                 }
                 else
                 {
@@ -538,11 +538,11 @@ namespace BBCeditor
                     numlockTSStatLab.Enabled = false;
 
                 // words,chars
-                string _tmpstr = codeTB.Text;
+                string text = codeTB.Text;
                 // Splitting with null splits on any whitespace character. Runs of whitespace
                 // produce empty entries, so those are skipped in the count. For example, "a  b"
                 // splits into "a", "" and "b", which counts as 2 words.
-                string[] split = _tmpstr.Split(null);
+                string[] split = text.Split(null);
                 int words = 0;
                 foreach (string s in split)
                 {
@@ -553,9 +553,9 @@ namespace BBCeditor
 
                 // Line breaks are removed before counting, so the character count excludes them.
                 // For example, "ab\r\ncd" counts as 4 chars.
-                _tmpstr = _tmpstr.Replace("\r", "");
-                _tmpstr = _tmpstr.Replace("\n", "");
-                charsTSStatLab.Text = _tmpstr.Length.ToString(CultureInfo.InvariantCulture) + " chars";
+                text = text.Replace("\r", "");
+                text = text.Replace("\n", "");
+                charsTSStatLab.Text = text.Length.ToString(CultureInfo.InvariantCulture) + " chars";
 
                 // lines
                 linesTSStatLab.Text = codeTB.Lines.Length.ToString(CultureInfo.InvariantCulture) + " lines";
@@ -678,60 +678,60 @@ namespace BBCeditor
             else
             {
                 toolStrip1.ImageScalingSize = new System.Drawing.Size(_sett.BtnImgSize, _sett.BtnImgSize);
-                string _tmpPath = _sett.VariableToImgPath(_sett.ThemeCustomFolder);
+                string themePath = _sett.VariableToImgPath(_sett.ThemeCustomFolder);
                 // This uses the same per-icon fallback as the formatting toolbar: a missing theme
                 // file means the built-in resource is used.
-                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "preview_refresh.png"))
+                if (File.Exists(themePath + Path.DirectorySeparatorChar + "preview_refresh.png"))
                 {
-                    refreshTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "preview_refresh.png");
+                    refreshTSB.Image = System.Drawing.Image.FromFile(themePath + Path.DirectorySeparatorChar + "preview_refresh.png");
                 }
                 else
                 {
                     refreshTSB.Image = Resources.fam_preview_refresh;
                 }
-                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "new.png"))
+                if (File.Exists(themePath + Path.DirectorySeparatorChar + "new.png"))
                 {
-                    newTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "new.png");
+                    newTSB.Image = System.Drawing.Image.FromFile(themePath + Path.DirectorySeparatorChar + "new.png");
                 }
                 else
                 {
                     newTSB.Image = Resources.fam_new;
                 }
-                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "open.png"))
+                if (File.Exists(themePath + Path.DirectorySeparatorChar + "open.png"))
                 {
-                    openTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "open.png");
+                    openTSB.Image = System.Drawing.Image.FromFile(themePath + Path.DirectorySeparatorChar + "open.png");
                 }
                 else
                 {
                     openTSB.Image = Resources.fam_open;
                 }
-                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "save.png"))
+                if (File.Exists(themePath + Path.DirectorySeparatorChar + "save.png"))
                 {
-                    saveTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "save.png");
+                    saveTSB.Image = System.Drawing.Image.FromFile(themePath + Path.DirectorySeparatorChar + "save.png");
                 }
                 else
                 {
                     saveTSB.Image = Resources.fam_save;
                 }
-                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "saveas.png"))
+                if (File.Exists(themePath + Path.DirectorySeparatorChar + "saveas.png"))
                 {
-                    saveasTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "saveas.png");
+                    saveasTSB.Image = System.Drawing.Image.FromFile(themePath + Path.DirectorySeparatorChar + "saveas.png");
                 }
                 else
                 {
                     saveasTSB.Image = Resources.fam_saveas;
                 }
-                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "preview_back.png"))
+                if (File.Exists(themePath + Path.DirectorySeparatorChar + "preview_back.png"))
                 {
-                    backBtn.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "preview_back.png");
+                    backBtn.Image = System.Drawing.Image.FromFile(themePath + Path.DirectorySeparatorChar + "preview_back.png");
                 }
                 else
                 {
                     backBtn.Image = Resources.fam_preview_back;
                 }
-                if (File.Exists(_tmpPath + Path.DirectorySeparatorChar + "spell.png"))
+                if (File.Exists(themePath + Path.DirectorySeparatorChar + "spell.png"))
                 {
-                    spellTSB.Image = System.Drawing.Image.FromFile(_tmpPath + Path.DirectorySeparatorChar + "spell.png");
+                    spellTSB.Image = System.Drawing.Image.FromFile(themePath + Path.DirectorySeparatorChar + "spell.png");
                 }
                 else
                 {

@@ -483,29 +483,29 @@ namespace BBCeditor
             _btncount = _inifile.GetInt32(sect, "BtnCount", 0);
             if (_btncount > 0)
             {
-                Boolean _issingle = true;
-                Boolean _issimpletxt = true;
-                Boolean _isregexp = false;
-                String _codebb = "";
-                String _codehtml = "";
-                String _imgpath = "";
+                Boolean issingle = true;
+                Boolean issimpletxt = true;
+                Boolean isregexp = false;
+                String codebb = "";
+                String codehtml = "";
+                String imgpath = "";
                 // Button keys are 1-based and prefixed "N_", as in "1_CodeBB". SaveSettings writes
                 // the same scheme, so both sides must change together.
                 for (int i = 1; i <= _btncount; i++)
                 {
-                    _issingle = Int32ToBoolean(_inifile.GetInt32(sect, i.ToString(CultureInfo.InvariantCulture) + "_IsSingle", 1));
-                    _issimpletxt = Int32ToBoolean(_inifile.GetInt32(sect, i.ToString(CultureInfo.InvariantCulture) + "_IsSimpleTxt", 0));
-                    _isregexp = Int32ToBoolean(_inifile.GetInt32(sect, i.ToString(CultureInfo.InvariantCulture) + "_IsRegexp", 0));
-                    _codebb = _inifile.GetString(sect, i.ToString(CultureInfo.InvariantCulture) + "_CodeBB", "");
+                    issingle = Int32ToBoolean(_inifile.GetInt32(sect, i.ToString(CultureInfo.InvariantCulture) + "_IsSingle", 1));
+                    issimpletxt = Int32ToBoolean(_inifile.GetInt32(sect, i.ToString(CultureInfo.InvariantCulture) + "_IsSimpleTxt", 0));
+                    isregexp = Int32ToBoolean(_inifile.GetInt32(sect, i.ToString(CultureInfo.InvariantCulture) + "_IsRegexp", 0));
+                    codebb = _inifile.GetString(sect, i.ToString(CultureInfo.InvariantCulture) + "_CodeBB", "");
                     // Multi-line button code is stored on one ini line with the literal text \r\n.
                     // SaveSettings applies the reverse replacement on lines 588 and 591.
-                    _codebb = _codebb.Replace("\\r\\n", Environment.NewLine);
-                    _codehtml = _inifile.GetString(sect, i.ToString(CultureInfo.InvariantCulture) + "_CodeHtml", "");
-                    _codehtml = _codehtml.Replace("\\r\\n", Environment.NewLine);
-                    _imgpath = _inifile.GetString(sect, i.ToString(CultureInfo.InvariantCulture) + "_ImgPath", "");
+                    codebb = codebb.Replace("\\r\\n", Environment.NewLine);
+                    codehtml = _inifile.GetString(sect, i.ToString(CultureInfo.InvariantCulture) + "_CodeHtml", "");
+                    codehtml = codehtml.Replace("\\r\\n", Environment.NewLine);
+                    imgpath = _inifile.GetString(sect, i.ToString(CultureInfo.InvariantCulture) + "_ImgPath", "");
                     // ReadSettings appends to the existing lists without clearing them. Calling it
                     // twice on one instance duplicates every button, snippet and external app.
-                    buttons.Add(new CustomButton(_issingle, _issimpletxt, _isregexp, _codebb, _codehtml, _imgpath));
+                    buttons.Add(new CustomButton(issingle, issimpletxt, isregexp, codebb, codehtml, imgpath));
                 }
             }
 
@@ -515,30 +515,30 @@ namespace BBCeditor
             {
                 for (int i = 1; i <= snipcount; i++)
                 {
-                    String _snipname;
-                    String _snipval;
+                    String snipname;
+                    String snipval;
                     // Snippet keys have no underscore, for example "1SnipName", unlike buttons and
                     // apps. A missing name defaults to "N_Name" and a missing value to the number
                     // itself.
-                    _snipname = _inifile.GetString("Snippets", i.ToString(CultureInfo.InvariantCulture) + "SnipName", i.ToString(CultureInfo.InvariantCulture) + "_Name");
-                    _snipval = _inifile.GetString("Snippets", i.ToString(CultureInfo.InvariantCulture) + "SnipValue", i.ToString(CultureInfo.InvariantCulture));
-                    _snipval = _snipval.Replace("\\r\\n", Environment.NewLine);
-                    Snippets.Add(new SnippetItem(_snipname, _snipval));
+                    snipname = _inifile.GetString("Snippets", i.ToString(CultureInfo.InvariantCulture) + "SnipName", i.ToString(CultureInfo.InvariantCulture) + "_Name");
+                    snipval = _inifile.GetString("Snippets", i.ToString(CultureInfo.InvariantCulture) + "SnipValue", i.ToString(CultureInfo.InvariantCulture));
+                    snipval = snipval.Replace("\\r\\n", Environment.NewLine);
+                    Snippets.Add(new SnippetItem(snipname, snipval));
                 }
             }
 
             //ExternalApps
-            int _appscount = _inifile.GetInt32("ExternalApps", "AppCount", 0);
-            if (_appscount > 0)
+            int appscount = _inifile.GetInt32("ExternalApps", "AppCount", 0);
+            if (appscount > 0)
             {
-                for (int i = 1; i <= _appscount; i++)
+                for (int i = 1; i <= appscount; i++)
                 {
                     // A missing name or executable becomes the text "UNKNOWN" rather than an empty
                     // string.
-                    string _appname = _inifile.GetString("ExternalApps", i.ToString(CultureInfo.InvariantCulture) + "_AppName", "UNKNOWN");
-                    string _appexe = _inifile.GetString("ExternalApps", i.ToString(CultureInfo.InvariantCulture) + "_AppExe", "UNKNOWN");
-                    string _appparam = _inifile.GetString("ExternalApps", i.ToString(CultureInfo.InvariantCulture) + "_AppParam", "");
-                    ExternalApps.Add(new ExternalAppItem(_appname, _appexe, _appparam));
+                    string appname = _inifile.GetString("ExternalApps", i.ToString(CultureInfo.InvariantCulture) + "_AppName", "UNKNOWN");
+                    string appexe = _inifile.GetString("ExternalApps", i.ToString(CultureInfo.InvariantCulture) + "_AppExe", "UNKNOWN");
+                    string appparam = _inifile.GetString("ExternalApps", i.ToString(CultureInfo.InvariantCulture) + "_AppParam", "");
+                    ExternalApps.Add(new ExternalAppItem(appname, appexe, appparam));
                 }
             }
         }
@@ -598,8 +598,8 @@ namespace BBCeditor
 
             //Buttons           
             string sect = "Buttons";
-            string _codebb = "";
-            string _codehtml = "";
+            string codebb = "";
+            string codehtml = "";
             // A null list skips the section entirely, leaving what is on disk untouched. An empty
             // list clears it and writes a count of 0.
             if (buttons != null)
@@ -620,12 +620,12 @@ namespace BBCeditor
                         _inifile.WriteValue(sect, i.ToString(CultureInfo.InvariantCulture) + "_IsSingle", BooleanToInt32(buttons[i - 1].IsSingle));
                         _inifile.WriteValue(sect, i.ToString(CultureInfo.InvariantCulture) + "_IsSimpleTxt", BooleanToInt32(buttons[i - 1].IsSimpleTxt));
                         _inifile.WriteValue(sect, i.ToString(CultureInfo.InvariantCulture) + "_IsRegexp", BooleanToInt32(buttons[i - 1].IsRegexp));
-                        _codebb = buttons[i - 1].CodeBB;
-                        _codebb = _codebb.Replace("\r\n", "\\r\\n");
-                        _inifile.WriteValue(sect, i.ToString(CultureInfo.InvariantCulture) + "_CodeBB", _codebb);
-                        _codehtml = buttons[i - 1].CodeHTML;
-                        _codehtml = _codehtml.Replace("\r\n", "\\r\\n");
-                        _inifile.WriteValue(sect, i.ToString(CultureInfo.InvariantCulture) + "_CodeHtml", _codehtml);
+                        codebb = buttons[i - 1].CodeBB;
+                        codebb = codebb.Replace("\r\n", "\\r\\n");
+                        _inifile.WriteValue(sect, i.ToString(CultureInfo.InvariantCulture) + "_CodeBB", codebb);
+                        codehtml = buttons[i - 1].CodeHTML;
+                        codehtml = codehtml.Replace("\r\n", "\\r\\n");
+                        _inifile.WriteValue(sect, i.ToString(CultureInfo.InvariantCulture) + "_CodeHtml", codehtml);
                         _inifile.WriteValue(sect, i.ToString(CultureInfo.InvariantCulture) + "_ImgPath", buttons[i - 1].ImgPath);
                     }
                 }
@@ -816,34 +816,34 @@ namespace BBCeditor
             const string dstart = "%d(";
             while (tmp.Contains(dstart))
             {
-                // _dstart points just past "%d(", so the closing bracket search starts inside the
-                // token. The first ")" after it ends the format, so a format cannot contain ")".
-                int _dstart = tmp.IndexOf(dstart, StringComparison.CurrentCulture) + dstart.Length;
-                int _dend = tmp.IndexOf(")", _dstart, StringComparison.CurrentCulture);
-                string _dformat = "";
-                string _dres = "";
-                // IndexOf returns -1 when no ")" follows. Any match lies after _dstart, so it is
+                // formatstart points just past "%d(", so the closing bracket search starts inside
+                // the token. The first ")" after it ends the format, so a format cannot contain ")".
+                int formatstart = tmp.IndexOf(dstart, StringComparison.CurrentCulture) + dstart.Length;
+                int formatend = tmp.IndexOf(")", formatstart, StringComparison.CurrentCulture);
+                string format = "";
+                string formatted = "";
+                // IndexOf returns -1 when no ")" follows. Any match lies after formatstart, so it is
                 // always greater than zero.
-                if (_dend > 0)
+                if (formatend > 0)
                 {
-                    _dformat = tmp.Substring(_dstart, _dend - _dstart);
-                    if (!String.IsNullOrEmpty(_dformat))
+                    format = tmp.Substring(formatstart, formatend - formatstart);
+                    if (!String.IsNullOrEmpty(format))
                     {
                         try
                         {
                             DateTime dtm = DateTime.Now;
                             // An invalid format string throws FormatException, which becomes the
                             // visible marker "<ERRDATE>" instead of an error on saving.
-                            _dres = dtm.ToString(_dformat, CultureInfo.CurrentCulture);
+                            formatted = dtm.ToString(format, CultureInfo.CurrentCulture);
                         }
                         catch (Exception)
                         {
-                            _dres = "<ERRDATE>";
+                            formatted = "<ERRDATE>";
                         }
                         // Replace hits every identical token at once, in both strings, so repeated
                         // tokens are formatted only once.
-                        vars = vars.Replace("%d(" + _dformat + ")", _dres);
-                        tmp = tmp.Replace("%d(" + _dformat + ")", "");
+                        vars = vars.Replace("%d(" + format + ")", formatted);
+                        tmp = tmp.Replace("%d(" + format + ")", "");
                     }
                     else
                     {
