@@ -99,7 +99,7 @@ namespace BBCeditor
 					tsb.Image = null;
 				}
 
-				spellTSB.Size = new Size(openTSB.Size.Width, openTSB.Size.Height);
+				spellTSB.Size = openTSB.Size;
 				refreshTSB.AutoSize = openTSB.AutoSize;
 				toolStrip1.Items.Add(tsb);
 			}
@@ -306,7 +306,7 @@ namespace BBCeditor
 				}
 				for (var i = 0; i < max; i++)
 				{
-					var tsmi = new ToolStripMenuItem {Text = _recentfiles[i].ToString()};
+					var tsmi = new ToolStripMenuItem {Text = _recentfiles[i]};
 					tsmi.Click += recentFileTSMI_Click;
 					recentTSMI.DropDownItems.Add(tsmi);
 				}
@@ -319,7 +319,7 @@ namespace BBCeditor
 			// restored on both paths.
 			var reftype = _sett.RefreshType;
 			_sett.RefreshType = 0;
-			var filename = ((ToolStripMenuItem) sender).Text.ToString();
+			var filename = ((ToolStripMenuItem) sender).Text;
 			if (!File.Exists(filename))
 			{
 				MessageBox.Show(this, "File:\r\n" + filename + "\r\ndoes not exist!", "Error", MessageBoxButtons.OK,
@@ -365,9 +365,9 @@ namespace BBCeditor
 				{
 					for (var i = 0; i < _recentfiles.Count; i++)
 					{
-						if (!_recentfiles[i].ToString().Equals(recentfile))
+						if (!_recentfiles[i].Equals(recentfile))
 						{
-							filelist.Add(_recentfiles[i].ToString());
+							filelist.Add(_recentfiles[i]);
 						}
 					}
 					_recentfiles = new List<string>();
@@ -375,7 +375,7 @@ namespace BBCeditor
 
 					for (var i = 0; i < filelist.Count; i++)
 					{
-						_recentfiles.Add(filelist[i].ToString());
+						_recentfiles.Add(filelist[i]);
 					}
 				}
 				else

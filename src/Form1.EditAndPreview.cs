@@ -132,8 +132,7 @@ namespace BBCeditor
         private void SetHeaderFooter()
         {
             header = "<html>\r\n<head>\r\n";
-            string cssfile = "";
-            cssfile = _sett.VariableToImgPath("%APP_PATH%");
+            string cssfile = _sett.VariableToImgPath("%APP_PATH%");
             cssfile += System.IO.Path.DirectorySeparatorChar + "style.css";
             // A stored stylesheet path overrides the default style.css next to the application;
             // both pass through VariableToImgPath so a path such as %APP_PATH% is expanded.
@@ -344,9 +343,8 @@ namespace BBCeditor
             {
                 // Reset first, as Show raises Opening again.
                 _ismenukey = false;
-                Point p = new Point();
-                p = codeTB.GetPositionFromCharIndex(codeTB.SelectionStart);
-                codeCMS.Show(codeTB, new Point(p.X, p.Y));
+                Point p = codeTB.GetPositionFromCharIndex(codeTB.SelectionStart);
+                codeCMS.Show(codeTB, p);
             }
             // Selection-dependent items follow the selection state, and paste items follow whether
             // the clipboard holds text.
@@ -463,8 +461,7 @@ namespace BBCeditor
                 e.SuppressKeyPress = true;
                 if (_sniplist != null)
                 {
-                    Point p = new Point();
-                    p = codeTB.GetPositionFromCharIndex(codeTB.SelectionStart);
+                    Point p = codeTB.GetPositionFromCharIndex(codeTB.SelectionStart);
                     // The Y offset adds one rounded-up line height, a 2-pixel gap and the panel
                     // offset, because the list is placed in form coordinates while the caret
                     // position is relative to codeTB.
@@ -771,8 +768,8 @@ namespace BBCeditor
                 codeTB.TextChanged -= codeTB_TextChanged;
                 codeTB.Clear();
                 codeTB.Text = txt;
-                codeTB.Font = new System.Drawing.Font(_sett.FontName.ToString(), (float)_sett.FontSize);
-                codeTB.SelectionFont = new System.Drawing.Font(_sett.FontName.ToString(), (float)_sett.FontSize);
+                codeTB.Font = new System.Drawing.Font(_sett.FontName, _sett.FontSize);
+                codeTB.SelectionFont = new System.Drawing.Font(_sett.FontName, _sett.FontSize);
                 codeTB.SelectionStart = selstart;
                 codeTB.TextChanged += codeTB_TextChanged;
             }

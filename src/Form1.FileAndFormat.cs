@@ -142,7 +142,6 @@ namespace BBCeditor
 			
             if (_sett.RecentUse)
             {
-                _recentfiles = new List<string>();
                 _recentfiles = _sett.ReadRecent();
                 RefreshRecentMenu();
                 recentTSMI.Enabled = true;
@@ -156,7 +155,7 @@ namespace BBCeditor
 
         void codeTB_DragDrop(object sender, DragEventArgs e)
         {
-            if (e.Data.GetDataPresent(DataFormats.FileDrop, false) == true)
+            if (e.Data.GetDataPresent(DataFormats.FileDrop, false))
             {
                 string[] myFiles = (string[])e.Data.GetData(DataFormats.FileDrop);
                 // Only the first dropped file is used; any further files in the same drop are
@@ -451,7 +450,7 @@ namespace BBCeditor
 
         void codeTB_DragEnter(object sender, DragEventArgs e)
         {
-            if (e.Data.GetDataPresent(DataFormats.FileDrop, false) == true)
+            if (e.Data.GetDataPresent(DataFormats.FileDrop, false))
             {
                 string[] myFiles = (string[])e.Data.GetData(DataFormats.FileDrop);
                 if (File.Exists(myFiles[0]))
@@ -619,10 +618,9 @@ namespace BBCeditor
             if (colorDlg.ShowDialog() == DialogResult.OK)
             {
                 Color c = colorDlg.Color;
-                string hc = "";
                 // Each channel is written as two upper-case hex digits, so red 255, green 0, blue
                 // 128 gives "FF0080"; alpha is left out.
-                hc = c.R.ToString("X2", CultureInfo.InvariantCulture) + c.G.ToString("X2", CultureInfo.InvariantCulture) + c.B.ToString("X2", CultureInfo.InvariantCulture);
+                string hc = c.R.ToString("X2", CultureInfo.InvariantCulture) + c.G.ToString("X2", CultureInfo.InvariantCulture) + c.B.ToString("X2", CultureInfo.InvariantCulture);
                 InsertText("[color=#" + hc + "]", "[/color]");
             }
         }

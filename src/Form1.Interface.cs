@@ -12,8 +12,8 @@ namespace BBCeditor
         {
             // Both Font and SelectionFont are set, so the settings font applies to the existing
             // text and to newly typed text.
-            codeTB.Font = new System.Drawing.Font(_sett.FontName.ToString(), _sett.FontSize);
-            codeTB.SelectionFont = new System.Drawing.Font(_sett.FontName.ToString(), _sett.FontSize);
+            codeTB.Font = new System.Drawing.Font(_sett.FontName, _sett.FontSize);
+            codeTB.SelectionFont = new System.Drawing.Font(_sett.FontName, _sett.FontSize);
 
 
             #region draw toolbars

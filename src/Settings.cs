@@ -691,7 +691,7 @@ namespace BBCeditor
             );
             _inifile.WriteValue(
                 "General", "SizeMaximized", 
-                _sizeismax == true ? 1 : 0
+                BooleanToInt32(_sizeismax)
             );
             _inifile.WriteValue(
                 "General", "SizeWidth", 
@@ -724,7 +724,7 @@ namespace BBCeditor
                 _inifile.DeleteSection("RecentFiles");
                 for (int i = 0; i < fileslist.Count; i++)
                 {
-                    _inifile.WriteValue("RecentFiles", "File_" + (i + 1).ToString(CultureInfo.InvariantCulture), fileslist[i].ToString());
+                    _inifile.WriteValue("RecentFiles", "File_" + (i + 1).ToString(CultureInfo.InvariantCulture), fileslist[i]);
                 }
             }
         }
@@ -770,7 +770,7 @@ namespace BBCeditor
 
         private static Int32 BooleanToInt32(Boolean val)
         {
-            if (val == true) return 1;
+            if (val) return 1;
             return 0;
         }
 
