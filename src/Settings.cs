@@ -498,7 +498,7 @@ namespace BBCeditor
                     isregexp = Int32ToBoolean(_inifile.GetInt32(sect, i.ToString(CultureInfo.InvariantCulture) + "_IsRegexp", 0));
                     codebb = _inifile.GetString(sect, i.ToString(CultureInfo.InvariantCulture) + "_CodeBB", "");
                     // Multi-line button code is stored on one ini line with the literal text \r\n.
-                    // SaveSettings applies the reverse replacement on lines 588 and 591.
+                    // SaveSettings applies the reverse replacement when it writes the buttons.
                     codebb = codebb.Replace("\\r\\n", Environment.NewLine);
                     codehtml = _inifile.GetString(sect, i.ToString(CultureInfo.InvariantCulture) + "_CodeHtml", "");
                     codehtml = codehtml.Replace("\\r\\n", Environment.NewLine);
@@ -569,7 +569,7 @@ namespace BBCeditor
             _inifile.WriteValue("General", "MinimizeToTray", BooleanToInt32(_mintray));
             _inifile.WriteValue("General", "MinimizeSave", BooleanToInt32(_minsave));
 
-            //Appereance
+            //Appearance
             _inifile.WriteValue("Appearance", "FontName", _fontname);
             _inifile.WriteValue("Appearance", "FontSize", _fontsize);
             _inifile.WriteValue("Appearance", "FontFix", BooleanToInt32(_fontfix));
@@ -805,7 +805,7 @@ namespace BBCeditor
 
         /// <summary>
         /// Replaces each %d(format) token with the current time in that .NET format. A bare %d
-        /// becomes today's date in the fixed pattern on line 790. For example, "notes_%d(HH)" at
+        /// becomes today's date in the fixed pattern at the end. For example, "notes_%d(HH)" at
         /// 14:05 gives "notes_14". tmp is a scratch copy that only shrinks, so the loop always
         /// ends: each pass removes the first "%d(" it finds, whether or not the token could be
         /// formatted.
@@ -853,7 +853,7 @@ namespace BBCeditor
                 else
                 {
                     // An unclosed "%d(" is dropped from the scratch copy only. Its "%d" is still
-                    // in vars and gets the plain date on line 790, so "a%d(x" becomes the date
+                    // in vars and gets the plain date at the end, so "a%d(x" becomes the date
                     // followed by "(x".
                     tmp = tmp.Replace(@"%d(", "");
                 }
