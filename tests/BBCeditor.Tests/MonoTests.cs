@@ -7,8 +7,8 @@ using Xunit;
 namespace BBCeditor.Tests
 {
     /// <summary>
-    /// The places that stopped jobs under Mono on Linux: path separators, the status bar and the
-    /// CSV drop (the preview pane is covered by every PreviewTests refresh).
+    /// The places that stopped the editor under Mono on Linux: path separators, the status bar
+    /// and the CSV drop (the preview pane is covered by every PreviewTests refresh).
     /// </summary>
     public class MonoTests
     {

@@ -10,9 +10,9 @@ using Xunit;
 namespace BBCeditor.Tests
 {
     /// <summary>
-    /// The editor's own jobs, each through the handler the menu, toolbar or key runs.
+    /// The editor's own commands, each through the handler the menu, toolbar or key runs.
     /// </summary>
-    public class JobTests
+    public class EditorTests
     {
         private static void Key(Form1 form, Keys keys)
         {
@@ -21,7 +21,7 @@ namespace BBCeditor.Tests
 
         private static string TempDir()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "bbcjob" + Guid.NewGuid().ToString("N"));
+            string dir = Path.Combine(Path.GetTempPath(), "bbceditor" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             return dir + Path.DirectorySeparatorChar;
         }

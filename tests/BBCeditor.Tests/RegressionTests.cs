@@ -6,7 +6,7 @@ using Xunit;
 
 namespace BBCeditor.Tests
 {
-    public class FaultTests
+    public class RegressionTests
     {
         [Fact]
         public void UndoSettingsAreReadWhereTheyAreWrittenAndOffOrTwentyStick()
