@@ -222,7 +222,7 @@ namespace BBCeditor
 				{
 					// Yes runs the Save handler, which asks for a name when there is none; the close
 					// then goes on, unless the file could not be saved.
-					saveTSB_Click(newTSB, e);
+					saveTSB_Click(saveTSB, e);
 					e.Cancel = _ischanged;
 				}
 				if (ret == DialogResult.Cancel)
@@ -330,7 +330,7 @@ namespace BBCeditor
 				if (_ischanged && MessageBox.Show(this, "File has been changed.\r\nDo you want to save it?", "Information", MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.Yes)
 				{
 					// Saving goes through the Save handler before the file is loaded.
-					saveTSB_Click(newTSB, e);
+					saveTSB_Click(saveTSB, e);
 				}
 				codeTB.Clear();
 				codeTB.Text = ReadFileContent(filename);

@@ -194,7 +194,7 @@ namespace BBCeditor
                                         // Answering Yes saves through the normal save handler,
                                         // which asks for a name when the file has none yet; the
                                         // dropped file then replaces the editor text either way.
-                                        saveTSB_Click(newTSB, e);
+                                        saveTSB_Click(saveTSB, e);
                                     }
                                 }
                                 // The box is cleared before the new content is assigned, so the
@@ -953,7 +953,7 @@ namespace BBCeditor
             {
                 if (MessageBox.Show(this, "File has been changed.\r\nDo you want to save it?", "Information", MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.Yes)
                 {
-                    saveTSB_Click(newTSB, e);
+                    saveTSB_Click(saveTSB, e);
                 }
             }
             _path = "";
@@ -974,7 +974,7 @@ namespace BBCeditor
             {
                 if (MessageBox.Show(this, "File has been changed.\r\nDo you want to save it?", "Information", MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.Yes)
                 {
-                    saveTSB_Click(newTSB, e);
+                    saveTSB_Click(saveTSB, e);
                 }
             }
             if (!_sett.UseAltOpenDlg)
